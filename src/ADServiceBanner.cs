@@ -1,0 +1,60 @@
+using UnityEngine;
+using System.Collections;
+
+public class ADServiceBanner : ADServiceFormat
+{
+    /// <summary>
+    /// Limit in unscaled seconds for the first banner load; after that the attempt counts as
+    /// failed.
+    /// </summary>
+    private const float LOAD_TIME_OUT = 30.0f;
+    private const float RETRY_WAIT_TIME = 5.0f;
+
+    private Broadcaster.MIC onLoadBanner = new Broadcaster.MIC();
+    public Broadcaster OnLoadBanner { get { return onLoadBanner.Broadcaster; } }
+
+    public IEnumerator Initialize()
+    {
+        float elapsedTime = 0.0f;
+
+        MakeBanner();
+        RequestBanner();
+
+        // Time is measured with unscaledDeltaTime, so a paused game (time scale zero) still times
+        // out.
+        while (result == LoadResult.UNKNOWN)
+        {
+            elapsedTime += Time.unscaledDeltaTime;
+            if (elapsedTime > LOAD_TIME_OUT)
+            {
+                elapsedTime = 0.0f;
+                result = LoadResult.FAIL;
+            }
+
+            yield return null;
+        }
+
+        if (result == LoadResult.FAIL)
+        {
+            // One retry only, after a realtime wait; the final loop then waits for LOADED with no
+            // further timeout.
+            yield return new WaitForSecondsRealtime(RETRY_WAIT_TIME);
+            RequestBanner();
+        }
+
+        while (result != LoadResult.LOADED)
+        {
+            yield return null;
+        }
+    }
+
+    void MakeBanner()
+    {
+
+    }
+
+    void RequestBanner()
+    {
+
+    }
+}
