@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using GoogleMobileAds.Api;
 
 public class ADServiceBanner : ADServiceFormat
 {
@@ -11,6 +12,7 @@ public class ADServiceBanner : ADServiceFormat
     private const float RETRY_WAIT_TIME = 5.0f;
 
     private Broadcaster.MIC onLoadBanner = new Broadcaster.MIC();
+    private BannerView bannerView;
     public Broadcaster OnLoadBanner { get { return onLoadBanner.Broadcaster; } }
 
     public IEnumerator Initialize()
@@ -50,11 +52,13 @@ public class ADServiceBanner : ADServiceFormat
 
     void MakeBanner()
     {
-
+        bannerView = new BannerView(ADServiceProjectSetting.BANNER_ID, AdSize.Banner, AdPosition.Bottom);
+        bannerView.OnAdLoaded += (sender, args) => { result = LoadResult.LOADED; onLoadBanner.Say(); };
+        bannerView.OnAdFailedToLoad += (sender, args) => result = LoadResult.FAIL;
     }
 
     void RequestBanner()
     {
-
+        bannerView.LoadAd(new AdRequest.Builder().Build());
     }
 }

@@ -39,6 +39,7 @@ public class CloudService
         // The sync handler is added on every Initialize that gets past the guards, so a retry
         // after failure subscribes it again.
         CloudServices.KeyValueStoreDidSynchroniseEvent += onStoreDidSynchronise;
+        CloudServices.KeyValueStoreDidChangeExternallyEvent += onKeyValueStoreChanged;
         NPBinding.CloudServices.Initialise();
     }
     /// <summary>

@@ -66,6 +66,10 @@ namespace Allanex.Service
                             attemptDeleteDeniedFile();
                         }
                     }
+                    else if (isTitlePageAccess == true)
+                    {
+                        writeDeniedCount();
+                    }
 
                     // Reset after each reply so a later title-page connect cannot delete the
                     // marker.

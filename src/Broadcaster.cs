@@ -1,0 +1,54 @@
+using System;
+
+/// <summary>
+/// 이벤트를 듣는 쪽. 말하는 쪽(MIC)만 Say 할 수 있다.
+/// </summary>
+public class Broadcaster
+{
+    Action listeners = () => { };
+
+    public void Listen(Action listener)
+    {
+        listeners += listener;
+    }
+
+    public class MIC
+    {
+        public Broadcaster Broadcaster { get; private set; }
+
+        public MIC()
+        {
+            Broadcaster = new Broadcaster();
+        }
+
+        public void Say()
+        {
+            Broadcaster.listeners();
+        }
+    }
+}
+
+public class Broadcaster<T>
+{
+    Action<T> listeners = (T value) => { };
+
+    public void Listen(Action<T> listener)
+    {
+        listeners += listener;
+    }
+
+    public class MIC
+    {
+        public Broadcaster<T> Broadcaster { get; private set; }
+
+        public MIC()
+        {
+            Broadcaster = new Broadcaster<T>();
+        }
+
+        public void Say(T value)
+        {
+            Broadcaster.listeners(value);
+        }
+    }
+}

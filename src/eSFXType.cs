@@ -1,0 +1,7 @@
+/// <summary>
+/// Sound effect groups.
+/// </summary>
+public enum eSFXType
+{
+    UI,
+}

@@ -1,0 +1,56 @@
+using UnityEngine;
+using Xunit;
+
+public class BootTests : TestBase
+{
+    class Runner : MonoBehaviour { }
+
+    [Fact]
+    public void BootReachesLobbyAndTutorial()
+    {
+        App app = Scene.Build();
+
+        Assert.True(RunUntil(() => app.Lobby.Tutorial.Scenario != null));
+        Assert.Same(app, App.Instance);
+        Assert.True(app.IAPSystem.IsConnected);
+        Assert.Equal("100%", app.Curtain.Percent.text);
+        Assert.False(app.Curtain.gameObject.activeSelf);
+        Assert.Equal(new[] { "interLoading" }, AndroidDevice.ShownPlacements);
+        Assert.Equal(5, app.Lobby.LaneSlots.Count);
+        Assert.Equal(eTutorial.Intro, app.Lobby.Tutorial.Scenario.EpisodeTitle);
+    }
+
+    [Fact]
+    public void CurtainFollowsProcessAndCompletesOnce()
+    {
+        var runner = new GameObject("Runner").AddComponent<Runner>();
+        LoadingCurtain curtain = Scene.BuildCurtain(runner.transform);
+        int completes = 0;
+        curtain.OnLoadFXComplete = () => completes++;
+
+        runner.StartCoroutine(curtain.LoadScreenFadeIn());
+        Run(1f);
+        Assert.True(curtain.gameObject.activeSelf);
+        Assert.Equal(1f, curtain.Background.color.a);
+
+        runner.StartCoroutine(curtain.Loading());
+        curtain.Process = 0.42f;
+        Run(0.1f);
+        Assert.Equal("42%", curtain.Percent.text);
+        Assert.Equal(new[] { "interLoading" }, AndroidDevice.ShownPlacements);
+
+        curtain.Process = 1f;
+        Assert.True(RunUntil(() => completes == 1, 5f));
+        Assert.False(curtain.gameObject.activeSelf);
+        Assert.Equal("100%", curtain.Percent.text);
+
+        // The callback is cleared after it runs, so a second load does not call it again.
+        runner.StartCoroutine(curtain.LoadScreenFadeIn());
+        Run(1f);
+        runner.StartCoroutine(curtain.Loading());
+        curtain.Process = 1f;
+        Run(3f);
+        Assert.False(curtain.gameObject.activeSelf);
+        Assert.Equal(1, completes);
+    }
+}

@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using VoxelBusters.NativePlugins;
+using Xunit;
+
+public class CloudTests : TestBase
+{
+    const string KEY = "com.m215.cle.worldbeastwar";
+
+    [Fact]
+    public void InitOnceSaveSyncAndServerChangeReachesConflict()
+    {
+        var cloud = new CloudService();
+        var inits = new List<bool>();
+        var syncs = new List<bool>();
+        var conflicts = new List<string>();
+
+        cloud.Initialize(inits.Add, syncs.Add, (reason, value) => conflicts.Add(reason + ":" + value));
+        cloud.Initialize(inits.Add);
+        Assert.Equal(new[] { true }, inits);
+        Assert.True(cloud.IsInitialize);
+
+        cloud.SetDataToCloudServices("save-1");
+        Assert.Equal("save-1", cloud.ReadDataFromCloudServices());
+
+        cloud.SynchroniseManually();
+        Assert.Equal(new[] { true }, syncs);
+
+        NPBinding.CloudServices.ChangeOnServer(KEY, "save-2");
+        Assert.Equal(new[] { "SERVER:save-2" }, conflicts);
+        Assert.Equal("save-2", cloud.ReadDataFromCloudServices());
+    }
+
+    [Fact]
+    public void FailedInitCanBeRetried()
+    {
+        var cloud = new CloudService();
+        var inits = new List<bool>();
+        NPBinding.CloudServices.FailInitialise = true;
+
+        cloud.Initialize(inits.Add);
+        Assert.False(cloud.IsInitialize);
+        Assert.False(cloud.IsInitProcess);
+
+        NPBinding.CloudServices.FailInitialise = false;
+        cloud.Initialize(inits.Add);
+        Assert.Equal(new[] { false, true }, inits);
+        Assert.True(cloud.IsInitialize);
+    }
+}

@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Element tables, editor events and cost tables.</summary>
+public class ElementTablesTests : TestBase
+{
+    /// <summary>Fills a private serialized field, as the engine does when it loads the asset.</summary>
+    static void serialize(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
+    }
+
+    [Fact]
+    public void BeastElementsGivesPrefabAndIconById()
+    {
+        var elements = ScriptableObject.CreateInstance<BeastElements>();
+        GameObject seven = new GameObject("7"), two = new GameObject("2");
+        var icon = new Sprite();
+        serialize(elements, "beasts", new[]
+        {
+            new BeastElements.BeastSet { ID = 7, Prefab = seven },
+            new BeastElements.BeastSet { ID = 2, Prefab = two },
+        });
+        serialize(elements, "beastIconList", new List<BeastElements.BeastIconSet> { new BeastElements.BeastIconSet { ID = 7, Icon = icon } });
+
+        elements.InitializeElement();
+
+        Assert.Equal(new[] { 2, 7 }, elements.KeyIDList);
+        Assert.Same(seven, elements.GetLobbyPrefab(7));
+        Assert.Same(two, elements.GetBattlePrefab(2));
+        Assert.Same(icon, elements.GetLobbyBeastIconSprite(7));
+        Assert.Throws<KeyNotFoundException>(() => elements.GetLobbyPrefab(3));
+        Assert.Throws<KeyNotFoundException>(() => elements.GetLobbyBeastIconSprite(2));
+    }
+
+    [Fact]
+    public void BossElementsKeepsFirstOfEachSubIdSorted()
+    {
+        var elements = ScriptableObject.CreateInstance<BossElements>();
+        GameObject first = new GameObject("first"), second = new GameObject("second"), other = new GameObject("other");
+        serialize(elements, "bossSets", new[]
+        {
+            new BossElements.BossSet { SubId = 9, MapPrefab = first },
+            new BossElements.BossSet { SubId = 4, MapPrefab = other },
+            new BossElements.BossSet { SubId = 9, MapPrefab = second },
+        });
+        var bossDic = new Dictionary<int, GameObject>();
+
+        elements.InitializeElement(bossDic);
+
+        Assert.Equal(new[] { 4, 9 }, elements.BossSets.Select(set => set.SubId));
+        Assert.Equal(2, bossDic.Count);
+        Assert.Same(first, bossDic[9]);
+        Assert.Throws<ArgumentException>(() => elements.InitializeElement(bossDic));
+    }
+
+    [Fact]
+    public void EditorAppEventsReachTheirListeners()
+    {
+        var editor = new EditorApp();
+        int ready = 0;
+        var scenes = new List<UnityEngine.SceneManagement.Scene>();
+        editor.OnReady.Listen(() => ready++);
+        editor.OnReadyTool.Listen(scenes.Add);
+        EditorApp.Default.OnReady.Listen(() => ready += 100);
+
+        editor.Start();
+        editor.Start();
+        EditorApp.Default.Start();
+        var scene = new UnityEngine.SceneManagement.Scene { name = "Tool", buildIndex = 1 };
+        editor.StartTool(scene);
+
+        Assert.Equal(2, ready);
+        Assert.Equal(new[] { scene }, scenes);
+    }
+
+    /// <summary>The costs of keys 0, 1, ... in order; a missing key throws.</summary>
+    static int[] costs(Dictionary<int, int> table)
+    {
+        return Enumerable.Range(0, table.Count).Select(key => table[key]).ToArray();
+    }
+
+    [Fact]
+    public void CostTablesGiveTheListedCosts()
+    {
+        var data = new LiveUpdateData1048();
+
+        Assert.Equal(Enumerable.Range(0, 49).Select(k => k == 46 || k == 47 ? 5000 : k == 48 ? 0 : 300), costs(data.BeforeAutoCostDic));
+        Assert.Equal(Enumerable.Range(0, 36).Select(k => k == 35 ? 0 : 200), costs(data.BeforeCreatorStackCostDic));
+        Assert.Equal(Enumerable.Repeat(200, 46), costs(data.BeforeLobbySpaceCostDic));
+        Assert.Equal(Enumerable.Repeat(300, 25).Concat(new[] { 500, 500, 500, 500, 500, 1000, 1000, 2000, 2000, 3000, 0 }),
+            costs(data.BeforeCreatorTimeCostDic));
+    }
+}
