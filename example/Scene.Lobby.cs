@@ -24,7 +24,6 @@ public static partial class Scene
         lobby.LobbyAreaRect = Child(canvas.transform, "LobbyArea").AddComponent<RectTransform>();
         lobby.LobbyAreaRect.anchorMin = Vector2.zero;
         lobby.LobbyAreaRect.anchorMax = Vector2.one;
-        lobby.LobbyTop = Child(lobby.LobbyAreaRect, "LobbyTop").transform;
 
         Vector3 cam = app.LobbyCamera.transform.position;
         float halfHeight = app.LobbyCamera.orthographicSize;
@@ -32,19 +31,11 @@ public static partial class Scene
         lobby.MainMenuTop.transform.position = new Vector3(cam.x, cam.y, 0f);
         lobby.Floor = Child(lobbyRoot, "Floor");
         lobby.Floor.transform.position = new Vector3(cam.x, cam.y + halfHeight - 4f, 0f);
-        lobby.FloorMesh = Child(lobby.Floor.transform, "FloorMesh");
         lobby.BeastParent = Child(lobbyRoot, "Beasts");
 
         lobby.BeastCreator = Child(lobbyRoot, "BeastCreator").AddComponent<UIBeastCreator>();
         lobby.BeastCreator.PositionCorrectY = 1f;
         lobby.BeastCreator.Radius = 3f;
-
-        lobby.Gold = Child(canvas.transform, "Gold").AddComponent<Text>();
-        lobby.Candy = Child(canvas.transform, "Candy").AddComponent<Text>();
-        lobby.Meat = Child(canvas.transform, "Meat").AddComponent<Text>();
-        lobby.Level = Child(canvas.transform, "Level").AddComponent<Text>();
-        lobby.BeastCount = Child(canvas.transform, "BeastCount").AddComponent<Text>();
-        lobby.BeastMaxCount = Child(canvas.transform, "BeastMaxCount").AddComponent<Text>();
 
         var lanes = Child(canvas.transform, "LaneSlots");
         lobby.LaneSlotSample = Child(lanes.transform, "LaneSlot").AddComponent<UIBeastLaneSlot>();
@@ -67,7 +58,6 @@ public static partial class Scene
         lobby.GSLeaderBoardEvent = lobby.GSLeaderBoard.gameObject.AddComponent<UIAnimationEvent>();
         lobby.GSAchievement = Child(canvas.transform, "GSAchievement").AddComponent<EventTrigger>();
         lobby.GSAchievementEvent = lobby.GSAchievement.gameObject.AddComponent<UIAnimationEvent>();
-        lobby.LevelUpFX = Child(lobbyRoot, "LevelUpFX").AddComponent<ParticleSystem>();
 
         BuildTutorialParts(lobby, root);
     }

@@ -11,6 +11,9 @@ public class LobbyRuler
 
 	/// <summary>Babies are placed at least this far inside the fence.</summary>
 	const float FenceMargin = 1f;
+	/// <summary>A new baby keeps this far from the others, so none lands within union reach.</summary>
+	const float SpawnSpacing = UnionRange + 0.5f;
+	const int SpawnTries = 10;
 	/// <summary>A baby dropped closer than this to another of its kind unites with it.</summary>
 	public const float UnionRange = 1.5f;
 
@@ -40,11 +43,15 @@ public class LobbyRuler
 	}
 
 	/// <summary>
-	/// A baby of the first beast id at a random spot inside the fence, outside the creator.
+	/// A baby of the first beast id at a random spot inside the fence, outside the creator, drawn
+	/// again (a few times at most) while it falls within SpawnSpacing of another baby.
 	/// </summary>
 	public BeastSpirit CreateBaby()
 	{
-		var pos = GameHost.Bind.Lobby.GetRandomPosInsideFence( FenceMargin );
+		var lobby = GameHost.Bind.Lobby;
+		var pos = lobby.GetRandomPosInsideFence( FenceMargin );
+		for( int tries = 1; tries < SpawnTries && Babies.Exists( b => ( ( Vector2 )b.transform.position - pos ).magnitude < SpawnSpacing ); tries++ )
+			pos = lobby.GetRandomPosInsideFence( FenceMargin );
 		return createBeast( App.Instance.BeastElements.KeyIDList[0], pos );
 	}
 

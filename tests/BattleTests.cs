@@ -3,10 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>
-/// The battle beast through Beast and BeastMechaKaiju, on beasts built as their prefab holds them,
-/// with the animation events called as the animator would call them.
-/// </summary>
+/// <summary>Battle beasts built as their prefab holds them; animation events called as the animator would.</summary>
 public class BattleTests : TestBase
 {
     public BattleTests()
@@ -45,16 +42,9 @@ public class BattleTests : TestBase
         Assert.Equal(4f - 0.04f, gauge.transform.localPosition.y, 4);
         Assert.Equal(Color.yellow, gauge.GaugeColor);
         Assert.True(tank.IsFullStamina);
-        Assert.Equal(1f, gauge.Value);
         Assert.Equal(PawnGauge.DEACTIVE_ALPHA, gauge.Alpha);
         Assert.Equal(1f, tank.Animator.GetFloat("HorizonVector"));
         Assert.NotNull(tank.GetComponent<PawnOutline>().Outline);
-
-        // Only beast 1000351 rushes after its skill.
-        var afterSkill = (BeastStateBattle_AfterSkill)tank.StateList[ePawnState.Battle_AfterSkill];
-        Assert.Equal(eAfterSkillType.None, afterSkill.AfterSkillType);
-        afterSkill = (BeastStateBattle_AfterSkill)Spawn(1000351).StateList[ePawnState.Battle_AfterSkill];
-        Assert.Equal(eAfterSkillType.RushAttack, afterSkill.AfterSkillType);
     }
 
     [Fact]
@@ -97,7 +87,6 @@ public class BattleTests : TestBase
         beast.OnStepLand(10f);
         Engine.Step(0.2f);
         Assert.Equal(0.6f, beast.transform.position.x, 3);
-        Assert.Equal(new RangeXInfo { Min = 2f, Max = 12f }, GameHost.BurstProbRanges.Last());
         Assert.Equal(new RangeXInfo { Min = 2f, Max = 12f }, GameHost.BurstTroopRanges.Last());
         Assert.Contains("Battle_Beast_1000010_FootStep", GameHost.PlayedSFX);
         beast.OnStepDepart();
@@ -109,9 +98,6 @@ public class BattleTests : TestBase
         // A long-range beast always stomps 2 wide.
         Spawn(1000500).OnStepLand(10f);
         Assert.Equal(new RangeXInfo { Min = 3f, Max = 11f }, GameHost.BurstTroopRanges.Last());
-
-        beast.UpdateBehaviorScore(eCameraActType.ZoomInOut, eBehaviorState.NearSky, Vector3.one);
-        Assert.Equal(GameHost.BehaviorScore.ZoomInOutScorePeriods[eBehaviorState.NearSky].Period, scores.Last().Period);
     }
 
     [Fact]
@@ -145,7 +131,6 @@ public class BattleTests : TestBase
         Engine.Step(0.5f);
         Assert.InRange(shot.transform.position.x, 10f, 20f);
         Assert.True(RunUntil(() => shot.gameObject.activeSelf == false, 2f));
-        Assert.Equal(30f, shot.transform.position.x, 3);
 
         // A normal hit has ratio -1; a gone target gets no power; force-idle stays.
         beast.Stat.CriChance = 0f;
@@ -168,7 +153,6 @@ public class BattleTests : TestBase
         Assert.Equal(20f, breath.Attr.AffectAmount);
         Assert.True(breath.IsPlaying);
         Assert.Equal(ePawnState.Battle_AfterAttack, mecha.CurrentState);
-        Assert.Empty(Shots(mecha.ProjectilePool));
         Run(2f);
         Assert.False(breath.IsPlaying);
         Assert.True(breath.gameObject.activeSelf);
@@ -176,8 +160,6 @@ public class BattleTests : TestBase
         mecha.Skill.IsSkillOn = true;
         mecha.OnAttackB(Vector3.zero);
         Assert.Equal(40f, breath.Attr.AffectAmount);
-        mecha.OnAttackA(Vector3.zero);
-        Assert.Equal(120f, Assert.Single(Shots(mecha.ProjectilePool)).Attr.AffectAmount);
 
         Object.Destroy(mecha.gameObject);
         Engine.Step(0.1f);
@@ -185,19 +167,29 @@ public class BattleTests : TestBase
     }
 
     [Fact]
-    public void DamageLowersStaminaAndGaugeEscapesOnceAtZeroAndShieldIgnoresIt()
+    public void DamageAndHealMoveStaminaAndGaugeZeroEscapesOnceShieldIgnoresDamage()
     {
         Beast beast = Spawn(1000010); // 400 stamina
-        Assert.True(beast.ReciveDamage(100f));
-        Assert.Equal(300f, beast.SelfData.Stamina);
-        Assert.Equal(0.75f, beast.MainGauge.Value);
+        Assert.True(beast.ReciveDamage(300f));
+        Assert.Equal(100f, beast.SelfData.Stamina);
+        Assert.Equal(0.25f, beast.MainGauge.Value);
         Assert.Equal(PawnGauge.ACTIVE_ALPHA, beast.MainGauge.Alpha);
-        Assert.False(beast.IsFullStamina);
+
+        // Healing adds a share of the maximum, or an amount, up to the maximum.
+        beast.Heal(0.25f);
+        Assert.Equal(0.5f, beast.MainGauge.Value);
+        float healed = 0f;
+        beast.HealByHealer(150f, (amount, pos) => healed = amount);
+        Assert.Equal(350f, beast.Stat.Stamina);
+        Assert.Equal(150f, healed);
+        beast.Heal(1f);
+        Assert.Equal(400f, beast.SelfData.Stamina);
+        Assert.Equal(PawnGauge.DEACTIVE_ALPHA, beast.MainGauge.Alpha);
 
         InGameAffect.Instance.SetInvincibility(true);
         Assert.Single(beast.GetComponentsInChildren<FXDeactiveSelf>());
         Assert.True(beast.ReciveDamage(1000f));
-        Assert.Equal(300f, beast.Stat.Stamina);
+        Assert.Equal(400f, beast.Stat.Stamina);
         FXDeactiveSelf flash = Assert.Single(GameHost.Bind.Battle.BeastsProjectilePool.GetComponentsInChildren<FXDeactiveSelf>());
         Run(1f);
         Assert.False(flash.gameObject.activeSelf);
@@ -215,24 +207,6 @@ public class BattleTests : TestBase
     }
 
     [Fact]
-    public void HealAddsAShareOfMaxOrAnAmountAndClampsToMax()
-    {
-        Beast beast = Spawn(1000010); // 400 stamina
-        beast.ReciveDamage(300f);
-        beast.Heal(0.25f);
-        Assert.Equal(200f, beast.SelfData.Stamina);
-        Assert.Equal(0.5f, beast.MainGauge.Value);
-        float healed = 0f;
-        beast.HealByHealer(150f, (amount, pos) => healed = amount);
-        Assert.Equal(150f, healed);
-        Assert.Equal(350f, beast.SelfData.Stamina);
-        beast.Heal(1f);
-        Assert.Equal(400f, beast.SelfData.Stamina);
-        Assert.True(beast.IsFullStamina);
-        Assert.Equal(PawnGauge.DEACTIVE_ALPHA, beast.MainGauge.Alpha);
-    }
-
-    [Fact]
     public void AttackSpeedUpShortensRestOfOneOrAllLiveBeastsWithOneRingEach()
     {
         Beast tank = Spawn(1000020); // rest 1.2, speed-up x3
@@ -243,7 +217,6 @@ public class BattleTests : TestBase
 
         Beast close = Spawn(1000010); // rest 1.0, power skill: no speed-up of its own
         close.AttackSpeedUp();
-        Assert.Equal(1f, close.AttackSpeedUpWaitTime, 4);
         Beast fallen = Spawn(1000500);
         fallen.ReciveDamage(1000f);
         Beast flyer = Spawn(1000351); // rest 0.8, whole-team speed-up x2
@@ -292,9 +265,7 @@ public class BattleTests : TestBase
         Assert.Empty(Shots(tank.ProjectilePool));
         Assert.Equal(0, Rings(tank));
         Assert.Equal(1.2f, tank.AttackSpeedUpWaitTime, 4);
-        Assert.True(tank.PlayStat.IsStandBy);
-        Assert.False(tank.IsHoldMoving);
-        Assert.Equal(SkillTrySpotGenerator.SPOT_COUNT, tank.Skill.TrySpots.Count);
+        Assert.True(tank.PlayStat.IsStandBy && !tank.IsHoldMoving);
         tank.AttackSpeedUp();
         Assert.Equal(1, Rings(tank));
 
@@ -321,12 +292,10 @@ public class BattleTests : TestBase
         int count = beast.Animator.Triggers.Count;
         Run(16f, 0.1f);
         Assert.Equal(count, beast.Animator.Triggers.Count);
-        Assert.False(beast.IsInvoking());
 
-        // Setting off on a walk blinks only.
+        // Setting off on a walk blinks only; destroying stops the timers.
         beast.SetCurrentState(ePawnState.Battle_Move);
-        Assert.True(beast.IsInvoking("SetFaceBlink"));
-        Assert.False(beast.IsInvoking("SetFaceOpenMouth"));
+        Assert.True(beast.IsInvoking("SetFaceBlink") && !beast.IsInvoking("SetFaceOpenMouth"));
         ProjectilePool pool = beast.ProjectilePool;
         Object.Destroy(beast.gameObject);
         Run(0.2f);

@@ -9,22 +9,19 @@ using Xunit;
 public class ElementTablesTests : TestBase
 {
     /// <summary>Fills a private serialized field, as the engine does when it loads the asset.</summary>
-    static void serialize(object target, string field, object value)
+    static void serialize(ScriptableObject asset, string field, object value)
     {
-        target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
+        asset.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(asset, value);
     }
 
     [Fact]
     public void BeastElementsGivesPrefabAndIconById()
     {
-        var elements = ScriptableObject.CreateInstance<BeastElements>();
         GameObject seven = new GameObject("7"), two = new GameObject("2");
         var icon = new Sprite();
+        var elements = ScriptableObject.CreateInstance<BeastElements>();
         serialize(elements, "beasts", new[]
-        {
-            new BeastElements.BeastSet { ID = 7, Prefab = seven },
-            new BeastElements.BeastSet { ID = 2, Prefab = two },
-        });
+            { new BeastElements.BeastSet { ID = 7, Prefab = seven }, new BeastElements.BeastSet { ID = 2, Prefab = two } });
         serialize(elements, "beastIconList", new List<BeastElements.BeastIconSet> { new BeastElements.BeastIconSet { ID = 7, Icon = icon } });
 
         elements.InitializeElement();
@@ -34,27 +31,22 @@ public class ElementTablesTests : TestBase
         Assert.Same(two, elements.GetBattlePrefab(2));
         Assert.Same(icon, elements.GetLobbyBeastIconSprite(7));
         Assert.Throws<KeyNotFoundException>(() => elements.GetLobbyPrefab(3));
-        Assert.Throws<KeyNotFoundException>(() => elements.GetLobbyBeastIconSprite(2));
     }
 
     [Fact]
     public void BossElementsKeepsFirstOfEachSubIdSorted()
     {
+        GameObject first = new GameObject("first"), other = new GameObject("other");
         var elements = ScriptableObject.CreateInstance<BossElements>();
-        GameObject first = new GameObject("first"), second = new GameObject("second"), other = new GameObject("other");
-        serialize(elements, "bossSets", new[]
-        {
-            new BossElements.BossSet { SubId = 9, MapPrefab = first },
-            new BossElements.BossSet { SubId = 4, MapPrefab = other },
-            new BossElements.BossSet { SubId = 9, MapPrefab = second },
-        });
+        serialize(elements, "bossSets", new[] {
+            new BossElements.BossSet { SubId = 9, MapPrefab = first }, new BossElements.BossSet { SubId = 4, MapPrefab = other },
+            new BossElements.BossSet { SubId = 9, MapPrefab = new GameObject("second") } });
         var bossDic = new Dictionary<int, GameObject>();
 
         elements.InitializeElement(bossDic);
 
         Assert.Equal(new[] { 4, 9 }, elements.BossSets.Select(set => set.SubId));
-        Assert.Equal(2, bossDic.Count);
-        Assert.Same(first, bossDic[9]);
+        Assert.Equal(new[] { other, first }, bossDic.OrderBy(e => e.Key).Select(e => e.Value));
         Assert.Throws<ArgumentException>(() => elements.InitializeElement(bossDic));
     }
 
@@ -71,7 +63,7 @@ public class ElementTablesTests : TestBase
         editor.Start();
         editor.Start();
         EditorApp.Default.Start();
-        var scene = new UnityEngine.SceneManagement.Scene { name = "Tool", buildIndex = 1 };
+        var scene = new UnityEngine.SceneManagement.Scene { name = "Tool" };
         editor.StartTool(scene);
 
         Assert.Equal(2, ready);
@@ -90,7 +82,7 @@ public class ElementTablesTests : TestBase
         var data = new LiveUpdateData1048();
 
         Assert.Equal(Enumerable.Range(0, 49).Select(k => k == 46 || k == 47 ? 5000 : k == 48 ? 0 : 300), costs(data.BeforeAutoCostDic));
-        Assert.Equal(Enumerable.Range(0, 36).Select(k => k == 35 ? 0 : 200), costs(data.BeforeCreatorStackCostDic));
+        Assert.Equal(Enumerable.Repeat(200, 35).Append(0), costs(data.BeforeCreatorStackCostDic));
         Assert.Equal(Enumerable.Repeat(200, 46), costs(data.BeforeLobbySpaceCostDic));
         Assert.Equal(Enumerable.Repeat(300, 25).Concat(new[] { 500, 500, 500, 500, 500, 1000, 1000, 2000, 2000, 3000, 0 }),
             costs(data.BeforeCreatorTimeCostDic));

@@ -1,6 +1,5 @@
 using System.IO;
-using Allanex.Service;
-using UnityEngine;
+using UnityEngine.EventSystems;
 using VoxelBusters.NativePlugins;
 using Xunit;
 
@@ -9,13 +8,12 @@ public class GameServiceTests : TestBase
     static App boot()
     {
         App app = Scene.Build();
-        bool ok = RunUntil(() => app.Lobby.Tutorial.Scenario != null);
-        Assert.True(ok, string.Join("\n", Engine.Errors));
+        Assert.True(RunUntil(() => app.Lobby.Tutorial.Scenario != null));
         app.GameService.Initialize();
         return app;
     }
 
-    static void tap(UnityEngine.EventSystems.EventTrigger trigger)
+    static void tap(EventTrigger trigger)
     {
         trigger.triggers[0].callback.Invoke(null);
     }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -12,25 +11,23 @@ public class IAPTests : TestBase
     App app;
     int finishes;
 
-    /// <summary>App with its services (Awake) but no boot; the test runs the check itself.</summary>
+    /// <summary>The scene's App with its services (Awake) but no boot; the test runs the check itself.</summary>
     CheckDependedIAP newChecker()
     {
         if (app == null)
         {
-            var appObject = new GameObject("App");
-            appObject.SetActive(false);
-            app = appObject.AddComponent<App>();
+            app = Scene.Build();
             app.enabled = false;
-            appObject.SetActive(true);
         }
         var checker = new GameObject("IAPChecker").AddComponent<CheckDependedIAP>();
         checker.OnFinishIAPCheckBroadcater.Listen(() => finishes++);
         return checker;
     }
 
-    Button button(string name)
+    static Button button(string name)
     {
-        return app.GetComponentsInChildren<Button>().FirstOrDefault(b => b.name == name);
+        GameObject popup = GameObject.Find("RetryConnectPopup");
+        return popup == null ? null : popup.GetComponentsInChildren<Button>().FirstOrDefault(b => b.name == name);
     }
 
     void press(string name)

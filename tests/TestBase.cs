@@ -1,30 +1,58 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts from a fresh engine, fresh static state and an empty save folder.
+/// Each test starts from a fresh engine, the static state the program starts with and an empty
+/// save folder.
 /// </summary>
 public abstract class TestBase : IDisposable
 {
+    static List<(FieldInfo field, object value)> startState;
+    static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+
     protected readonly string SaveFolder;
 
     protected TestBase()
     {
-        foreach (var assembly in new[] { typeof(App).Assembly, typeof(GameObject).Assembly })
-        foreach (var type in assembly.GetTypes())
+        if (startState == null)
         {
-            if (type.TypeInitializer == null || type.ContainsGenericParameters)
-                continue;
-            type.TypeInitializer.Invoke(null, null);
+            startState = new List<(FieldInfo, object)>();
+            foreach (var assembly in new[] { typeof(App).Assembly, typeof(GameObject).Assembly })
+            foreach (var type in assembly.GetTypes())
+            {
+                if (type.ContainsGenericParameters)
+                    continue;
+                foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!field.IsLiteral && !field.IsInitOnly)
+                        startState.Add((field, fresh(field.GetValue(null))));
+            }
         }
+        foreach (var (field, value) in startState)
+            field.SetValue(null, fresh(value));
+
         Engine.Reset();
         SaveFolder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(SaveFolder);
         Application.persistentDataPath = SaveFolder;
+    }
+
+    /// <summary>A copy that later changes to the value don't reach.</summary>
+    static object fresh(object value)
+    {
+        if (value == null || value is string || value is Delegate || value.GetType().IsValueType)
+            return value;
+        if (value is Array array)
+            return array.Clone();
+        if (value is ICollection)
+            return Activator.CreateInstance(value.GetType(), value);
+        return memberwiseClone.Invoke(value, null);
     }
 
     /// <summary>Steps the engine until done is true; false when the time runs out first.</summary>

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// A beast's kept data: its ID, role and current stamina.
 /// </summary>

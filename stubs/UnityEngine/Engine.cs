@@ -17,17 +17,13 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
         const double Eps = 1e-6;
 
-        // Exceptions thrown by game callbacks: logged and kept here, the frame goes on (as in Unity).
+        // Exceptions thrown by game callbacks and coroutines: logged and kept here; the frame goes on, as in Unity.
         public static List<Exception> Errors = new List<Exception>();
 
-        // Drops every object (no callbacks) and resets Time, Input, Screen, Application (not persistentDataPath) and the device.
+        // Drops every object (no callbacks) and resets Time, Input, Screen, Application (not persistentDataPath) and AndroidDevice.
         public static void Reset()
         {
-            foreach (var go in s_Objects)
-            {
-                go.m_Dead = true;
-                foreach (var c in go.m_Comps) c.m_Dead = true;
-            }
+            foreach (var go in s_Objects) { go.m_Dead = true; foreach (var c in go.m_Comps) c.m_Dead = true; }
             s_Objects = new List<GameObject>();
             s_Behaviours = new List<MonoBehaviour>();
             s_Coroutines = new List<Coroutine>();
@@ -36,17 +32,15 @@ namespace UnityEngine
             Errors = new List<Exception>();
             Time.Reset();
             Input.Reset();
-            Screen.width = 1080; Screen.height = 1920; Screen.dpi = 480f; Screen.sleepTimeout = SleepTimeout.SystemSetting;
+            Screen.width = 1080; Screen.height = 1920;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             Application.systemLanguage = SystemLanguage.English;
             Application.platform = RuntimePlatform.Android;
             Application.isPlaying = true;
-            Application.targetFrameRate = -1;
-            EventSystems.EventSystem.current = null;
             AndroidDevice.Reset();
         }
 
-        // One frame: Start, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines, then pending Destroy.
+        // One frame: pending Start, Update, Invoke timers (scaled time), coroutines, then the Destroy()ed objects go.
         public static void Step(float dt)
         {
             Time.Advance(dt);
@@ -57,42 +51,35 @@ namespace UnityEngine
                 if (!b.m_Started && b.m_Awoken && b.isActiveAndEnabled)
                 {
                     b.m_Started = true;
-                    if (Call(b, "Start") is IEnumerator e) StartCoroutine(b, e, "Start");
+                    if (Call(b, "Start") is IEnumerator e) StartCoroutine(b, e);
                 }
             foreach (var b in behaviours)
                 if (b.m_Started && b.isActiveAndEnabled) Call(b, "Update");
             foreach (var inv in s_Invokes.ToArray())
-            {
-                if (inv.Owner.m_Dead) { s_Invokes.Remove(inv); continue; }
-                if (Time.s_Time < inv.At - Eps) continue;
-                if (inv.Rate > 0f) inv.At += inv.Rate; else s_Invokes.Remove(inv);
-                if (FindMethod(inv.Owner.GetType(), inv.Name) == null) Debug.LogError("Trying to Invoke method: " + inv.Owner.GetType().Name + "." + inv.Name + " couldn't be called.");
-                else Call(inv.Owner, inv.Name);
-            }
-            foreach (var c in s_Coroutines.ToArray())
-                if (!(c.m_Wait is WaitForEndOfFrame)) Resume(c, false);
-            foreach (var b in behaviours)
-                if (b.m_Started && b.isActiveAndEnabled) Call(b, "LateUpdate");
-            foreach (var c in s_Coroutines.ToArray())
-                if (c.m_Wait is WaitForEndOfFrame) Resume(c, true);
+                if (Time.s_Time >= inv.At - Eps && s_Invokes.Remove(inv))
+                {
+                    if (FindMethod(inv.Owner.GetType(), inv.Name) == null) Debug.LogError("Trying to Invoke method: " + inv.Owner.GetType().Name + "." + inv.Name + " couldn't be called.");
+                    else Call(inv.Owner, inv.Name);
+                }
+            foreach (var c in s_Coroutines.ToArray()) Resume(c);
             foreach (var p in s_Pending.ToArray())
                 if (p.at <= Time.s_Time + Eps) { s_Pending.Remove(p); DestroyNow(p.obj); }
         }
 
-        // Calls OnApplicationPause(paused) on every live behaviour of an active object.
+        // Calls OnApplicationPause(paused) on every awoken behaviour of an active object.
         public static void SetApplicationPause(bool paused)
         {
             foreach (var b in s_Behaviours.ToArray())
                 if (!b.m_Dead && b.m_Awoken && b.gameObject.activeInHierarchy) Call(b, "OnApplicationPause", paused);
         }
 
-        #region Calls
+        #region Calls by name (private methods too, most derived first)
         internal static MethodInfo FindMethod(Type type, string name)
         {
             if (s_Methods.TryGetValue((type, name), out var found)) return found;
-            for (var t = type; found == null && t != null && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject) && t != typeof(object); t = t.BaseType)
-                foreach (var m in t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (m.Name == name && m.GetParameters().Length <= 1 && !m.ContainsGenericParameters) { found = m; break; }
+            for (var t = type; found == null && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject) && t != typeof(object); t = t.BaseType)
+                found = Array.Find(t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic),
+                    m => m.Name == name && m.GetParameters().Length <= 1 && !m.ContainsGenericParameters);
             return s_Methods[(type, name)] = found;
         }
 
@@ -108,14 +95,10 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Report(e.InnerException); return null; }
         }
 
-        internal static void Report(Exception e)
-        {
-            Errors.Add(e);
-            Debug.LogException(e);
-        }
+        static void Report(Exception e) { Errors.Add(e); Debug.LogException(e); }
         #endregion
 
-        #region Lifecycle
+        #region Lifecycle: Awake + OnEnable at activation, OnDisable at deactivation (coroutines stop)
         internal static void Added(Component c)
         {
             if (!(c is MonoBehaviour b)) return;
@@ -131,18 +114,14 @@ namespace UnityEngine
 
         internal static void HierarchyChanged(GameObject go, bool was)
         {
-            bool now = go.activeInHierarchy;
-            if (was == now) return;
-            if (now) Activate(go); else Deactivate(go);
+            if (was == go.activeInHierarchy) return;
+            if (was) Deactivate(go); else Activate(go);
         }
 
         static void Activate(GameObject go)
         {
             foreach (var c in go.m_Comps.ToArray())
-            {
-                if (!go.activeInHierarchy) return;
-                if (c is MonoBehaviour b && !b.m_Dead) AwakeEnable(b);
-            }
+                if (c is MonoBehaviour b && !b.m_Dead && go.activeInHierarchy) AwakeEnable(b);
             foreach (var t in go.m_Transform.m_Children.ToArray())
                 if (go.activeInHierarchy && t.gameObject.activeSelf) Activate(t.gameObject);
         }
@@ -153,49 +132,36 @@ namespace UnityEngine
                 if (c is MonoBehaviour b)
                 {
                     if (b.m_Awoken && b.enabled) Call(b, "OnDisable");
-                    StopCoroutines(b, x => true);
+                    s_Coroutines.RemoveAll(x => x.m_Owner == b && (x.m_Done = true));
                 }
             foreach (var t in go.m_Transform.m_Children.ToArray())
                 if (t.gameObject.activeSelf) Deactivate(t.gameObject);
         }
         #endregion
 
-        #region Destroy
-        internal static void MarkDestroy(Object obj, float t)
-        {
-            if (obj == null) return;
-            s_Pending.Add((obj, Time.s_Time + t));
-        }
+        #region Destroy: at the end of the frame (after t seconds of scaled time); OnDisable, OnDestroy, then fake null
+        internal static void MarkDestroy(Object obj, float t) { if (obj != null) s_Pending.Add((obj, Time.s_Time + t)); }
 
-        internal static void DestroyNow(Object obj)
+        static void DestroyNow(Object obj)
         {
             if (obj == null) return;
-            switch (obj)
+            if (obj is GameObject go)
             {
-                case GameObject go:
-                    if (go.activeInHierarchy) Deactivate(go);
-                    go.m_Transform.m_Parent?.m_Children.Remove(go.m_Transform);
-                    Kill(go);
-                    break;
-                case Transform _:
-                    Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
-                    break;
-                case Component c:
-                    if (c is MonoBehaviour b)
-                    {
-                        if (b.m_Awoken && b.isActiveAndEnabled) Call(b, "OnDisable");
-                        StopCoroutines(b, x => true);
-                        if (b.m_Awoken) Call(b, "OnDestroy");
-                        s_Invokes.RemoveAll(i => i.Owner == b);
-                    }
-                    c.gameObject.m_Comps.Remove(c);
-                    c.m_Dead = true;
-                    break;
-                default:
-                    if (obj is ScriptableObject) Call(obj, "OnDestroy");
-                    obj.m_Dead = true;
-                    break;
+                if (go.activeInHierarchy) Deactivate(go);
+                go.m_Transform.m_Parent?.m_Children.Remove(go.m_Transform);
+                Kill(go);
             }
+            else if (obj is Component c && !(c is Transform))
+            {
+                if (c is MonoBehaviour b)
+                {
+                    if (b.m_Awoken && b.isActiveAndEnabled) Call(b, "OnDisable");
+                    if (b.m_Awoken) Call(b, "OnDestroy");
+                }
+                c.gameObject.m_Comps.Remove(c);
+                Forget(c);
+            }
+            else if (!(obj is Component)) obj.m_Dead = true;
         }
 
         static void Kill(GameObject go)
@@ -203,47 +169,41 @@ namespace UnityEngine
             foreach (var t in go.m_Transform.m_Children.ToArray()) Kill(t.gameObject);
             foreach (var c in go.m_Comps.ToArray())
                 if (c is MonoBehaviour b && b.m_Awoken) Call(b, "OnDestroy");
-            foreach (var c in go.m_Comps)
-            {
-                c.m_Dead = true;
-                if (c is MonoBehaviour b) { StopCoroutines(b, x => true); s_Invokes.RemoveAll(i => i.Owner == b); }
-            }
+            foreach (var c in go.m_Comps) Forget(c);
             go.m_Dead = true;
             s_Objects.Remove(go);
         }
+
+        static void Forget(Component c)
+        {
+            c.m_Dead = true;
+            s_Coroutines.RemoveAll(x => x.m_Owner == c && (x.m_Done = true));
+            s_Invokes.RemoveAll(i => i.Owner == c);
+        }
         #endregion
 
-        #region Invoke and coroutines
-        internal static void AddInvoke(MonoBehaviour owner, string name, float time, float rate)
-            => s_Invokes.Add(new InvokeTimer { Owner = owner, Name = name, At = Time.s_Time + time, Rate = rate });
-
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+        #region Coroutines: null = next frame, WaitForSeconds (scaled), WaitForSecondsRealtime, nested IEnumerator, Coroutine
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            if (routine == null) throw new NullReferenceException("routine is null");
             if (!owner.gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { m_Owner = owner, m_Root = routine, m_Name = name };
-            c.m_Stack.Push(routine);
+            var c = new Coroutine { m_Owner = owner };
+            c.m_Stack.Push(routine ?? throw new NullReferenceException("routine is null"));
             s_Coroutines.Add(c);
             Run(c);
             return c;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> match)
+        static void Resume(Coroutine c)
         {
-            foreach (var c in s_Coroutines.ToArray())
-                if (c.m_Owner == owner && match(c)) Finish(c);
-        }
-
-        static void Resume(Coroutine c, bool endOfFrame)
-        {
-            if (c.m_Done || (!endOfFrame && c.m_Frame == Time.frameCount)) return;
+            if (c.m_Done || c.m_Frame == Time.frameCount) return;
             switch (c.m_Wait)
             {
-                case WaitForSeconds w: if (Time.s_Time < c.m_WakeAt - Eps) return; break;
+                case WaitForSeconds _: if (Time.s_Time < c.m_WakeAt - Eps) return; break;
+                case WaitForSecondsRealtime _: if (Time.s_Unscaled < c.m_WakeAt - Eps) return; break;
                 case Coroutine other: if (!other.m_Done) return; break;
             }
             Run(c);
@@ -265,14 +225,15 @@ namespace UnityEngine
                 if (y is IEnumerator nested) { c.m_Stack.Push(nested); continue; }
                 c.m_Wait = y;
                 if (y is WaitForSeconds w) c.m_WakeAt = Time.s_Time + w.m_Seconds;
+                if (y is WaitForSecondsRealtime r) c.m_WakeAt = Time.s_Unscaled + r.m_Seconds;
                 return;
             }
             Finish(c);
         }
 
+        // A finished coroutine resumes the ones waiting on it in the same frame.
         static void Finish(Coroutine c)
         {
-            if (c.m_Done) return;
             c.m_Done = true;
             s_Coroutines.Remove(c);
             foreach (var w in s_Coroutines.ToArray())
@@ -281,17 +242,10 @@ namespace UnityEngine
         #endregion
 
         #region Instantiate
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays, (Vector3 pos, Quaternion rot)? pose)
+        // Clones the whole hierarchy; references to objects inside it (also in arrays/lists) point at the clones.
+        internal static Object Clone(Object original, Transform parent)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-            var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-            if (original is ScriptableObject so)
-            {
-                var copy = (ScriptableObject)Activator.CreateInstance(so.GetType(), true);
-                CopyFields(so, copy, map, 0);
-                copy.name = so.name + "(Clone)";
-                return copy;
-            }
             if (!(original is GameObject) && !(original is Component))
             {
                 var copy = original.ShallowCopy();
@@ -299,25 +253,24 @@ namespace UnityEngine
                 return copy;
             }
             var src = original as GameObject ?? ((Component)original).gameObject;
+            var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             var pairs = new List<(Component, Component)>();
-            var root = CloneTree(src, null, map, pairs);
+            var root = CloneTree(src, parent, map, pairs);
             foreach (var (a, b) in pairs) CopyFields(a, b, map, 0);
             root.name = src.name + "(Clone)";
-            if (parent != null) { root.m_Transform.m_Parent = parent; parent.m_Children.Add(root.m_Transform); }
-            if (pose.HasValue) { root.m_Transform.position = pose.Value.pos; root.m_Transform.rotation = pose.Value.rot; }
-            else if (worldPositionStays) root.m_Transform.position = src.m_Transform.position;
+            if (parent == null) root.m_Transform.localPosition = src.m_Transform.position;
             if (root.activeInHierarchy) Activate(root);
             return map[original];
         }
 
         static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
         {
-            var go = new GameObject(src.name) { layer = src.layer, tag = src.tag };
+            var go = new GameObject(src.name) { layer = src.layer };
             go.SetActiveRaw(src.activeSelf);
             var st = src.m_Transform;
             var t = st is RectTransform ? go.m_Transform.ReplaceWithRect() : go.m_Transform;
-            t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
-            if (st is RectTransform sr && t is RectTransform r) { r.anchorMin = sr.anchorMin; r.anchorMax = sr.anchorMax; r.sizeDelta = sr.sizeDelta; r.pivot = sr.pivot; }
+            t.localPosition = st.localPosition; t.rotation = st.rotation; t.localScale = st.localScale;
+            if (st is RectTransform sr && t is RectTransform r) { r.anchorMin = sr.anchorMin; r.anchorMax = sr.anchorMax; r.sizeDelta = sr.sizeDelta; }
             if (parent != null) { t.m_Parent = parent; parent.m_Children.Add(t); }
             map[src] = go; map[st] = t;
             foreach (var c in src.m_Comps)
@@ -334,15 +287,14 @@ namespace UnityEngine
             return go;
         }
 
-        // Game types copy what Unity serializes (public or [SerializeField], not [NonSerialized]); other
-        // fields keep their initial values. Stand-in types copy plain values only (no runtime listeners).
+        // Game types copy what Unity serializes (public or [SerializeField], not [NonSerialized], no delegates or
+        // dictionaries); other fields keep their initial values. Stand-in types copy plain values only (no listeners).
         static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth)
         {
-            var stubs = typeof(Object).Assembly;
-            for (var t = src.GetType(); t != null && t != typeof(object) && t != typeof(Object) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject); t = t.BaseType)
+            for (var t = src.GetType(); t != typeof(object) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 {
-                    if (t.Assembly == stubs)
+                    if (t.Assembly == typeof(Object).Assembly)
                     {
                         var v = f.GetValue(src);
                         if (v == null || v is string || f.FieldType.IsValueType) f.SetValue(dst, v);
@@ -355,11 +307,10 @@ namespace UnityEngine
 
         static bool Serializable(Type t)
         {
-            if (t.IsArray) return t.GetArrayRank() == 1 && !t.GetElementType().IsArray && Serializable(t.GetElementType());
+            if (t.IsArray) return t.GetArrayRank() == 1 && Serializable(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
             if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
-            if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract || t.IsGenericTypeDefinition) return false;
-            return t.IsDefined(typeof(SerializableAttribute), false) && !(t.Namespace ?? "").StartsWith("System");
+            return !t.IsAbstract && !t.IsInterface && t.IsDefined(typeof(SerializableAttribute), false) && !(t.Namespace ?? "").StartsWith("System");
         }
 
         static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
@@ -373,14 +324,15 @@ namespace UnityEngine
                     var arr = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
                     for (int i = 0; i < a.Length; i++) arr.SetValue(CopyValue(a.GetValue(i), map, depth), i);
                     return arr;
-                case IList list when v.GetType().IsGenericType:
+                case IList list:
                     var copy = (IList)Activator.CreateInstance(v.GetType());
                     foreach (var item in list) copy.Add(CopyValue(item, map, depth));
                     return copy;
             }
             var type = v.GetType();
             if (type.IsValueType || depth >= 10) return v;
-            var dst = Activator.CreateInstance(type, true);
+            var dst = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
+                ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
             CopyFields(v, dst, map, depth + 1);
             return dst;
         }
@@ -392,16 +344,11 @@ namespace UnityEngine
         public MonoBehaviour Owner;
         public string Name;
         public double At;
-        public float Rate;
     }
 
-    public class YieldInstruction { }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour m_Owner;
-        internal IEnumerator m_Root;
-        internal string m_Name;
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal object m_Wait;
         internal double m_WakeAt;
@@ -409,50 +356,15 @@ namespace UnityEngine
         internal bool m_Done;
     }
 
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator
+    public sealed class WaitForSecondsRealtime
     {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public virtual void Reset() { }
-    }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        double m_End = -1;
-        public float waitTime { get; set; }
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (m_End < 0) m_End = Time.s_Unscaled + waitTime;
-                if (Time.s_Unscaled < m_End - 1e-6) return true;
-                m_End = -1;
-                return false;
-            }
-        }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting => !m_Predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting => m_Predicate();
+        internal readonly float m_Seconds;
+        public WaitForSecondsRealtime(float time) { m_Seconds = time; }
     }
 }

@@ -65,7 +65,7 @@ namespace VoxelBusters.NativePlugins
                 onCompletion(false, NOT_SIGNED_IN);
                 return;
             }
-            if (progress >= 100.0d && ReportedAchievements.Contains(achievementID) == false)
+            if (ReportedAchievements.Contains(achievementID) == false)
                 ReportedAchievements.Add(achievementID);
             onCompletion(true, null);
         }
