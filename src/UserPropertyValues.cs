@@ -52,7 +52,7 @@ public static class UserProperty
     /// <summary>Unscaled seconds an event window shows its gift before it closes.</summary>
     const float EventWindowTime = 1f;
 
-    static HashSet<int> givenEvents = new HashSet<int>();
+    static List<int> givenEvents = new List<int>();
 
     public static void EventReward181214(Action onClose, int bonus, bool showWindow)
     {
@@ -80,11 +80,12 @@ public static class UserProperty
     /// </summary>
     static void eventReward(int eventID, Action onClose, int bonus, bool showWindow)
     {
-        if (!givenEvents.Add(eventID))
+        if (givenEvents.Contains(eventID))
         {
             onClose();
             return;
         }
+        givenEvents.Add(eventID);
         long gift = EventGiftCandy + bonus;
         Candy.Value += gift;
         if (!showWindow)

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using RV = ADServiceComponent.eRewardVideoResult;
@@ -8,14 +7,11 @@ using RV = ADServiceComponent.eRewardVideoResult;
 /// </summary>
 public class AdsTests : TestBase
 {
-    /// <summary>App with its services (Awake) but disabled, so the boot (Start) stays out.</summary>
+    /// <summary>The scene's App with its services (Awake), disabled so the boot (Start) stays out.</summary>
     internal static App NewApp()
     {
-        var appObject = new GameObject("App");
-        appObject.SetActive(false);
-        var app = appObject.AddComponent<App>();
+        App app = Scene.Build();
         app.enabled = false;
-        appObject.SetActive(true);
         return app;
     }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -43,16 +42,29 @@ public abstract class TestBase : IDisposable
         Application.persistentDataPath = SaveFolder;
     }
 
-    /// <summary>A copy that later changes to the value don't reach.</summary>
-    static object fresh(object value)
+    /// <summary>A deep copy that later changes to the value don't reach.</summary>
+    static object fresh(object value) => fresh(value, new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
+
+    static object fresh(object value, Dictionary<object, object> copies)
     {
-        if (value == null || value is string || value is Delegate || value.GetType().IsValueType)
+        if (value == null || value is string || value is Delegate || value is MemberInfo || value.GetType().IsPrimitive || value.GetType().IsEnum)
             return value;
-        if (value is Array array)
-            return array.Clone();
-        if (value is ICollection)
-            return Activator.CreateInstance(value.GetType(), value);
-        return memberwiseClone.Invoke(value, null);
+        if (copies.TryGetValue(value, out var done))
+            return done;
+        object copy = value is Array array ? array.Clone() : memberwiseClone.Invoke(value, null);
+        copies[value] = copy;
+        if (copy is Array items)
+        {
+            if (items.Rank == 1)
+                for (int i = 0; i < items.Length; i++)
+                    items.SetValue(fresh(items.GetValue(i), copies), i);
+            return copy;
+        }
+        for (var type = copy.GetType(); type != null; type = type.BaseType)
+            foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (!field.FieldType.IsPrimitive)
+                    field.SetValue(copy, fresh(field.GetValue(copy), copies));
+        return copy;
     }
 
     /// <summary>Steps the engine until done is true; false when the time runs out first.</summary>

@@ -81,6 +81,7 @@ public class TutorialTests : TestBase
         // Network up: game services signed in; the reward video is set going.
         Assert.True(app.GameService.IsConnect);
         Assert.NotNull(GameObject.Find("ADService").GetComponent<ADServiceComponent>().RewardVideo);
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -126,6 +127,7 @@ public class TutorialTests : TestBase
         Assert.True(RunUntil(() => tutorial.Scenario.EpisodeTitle != eTutorial.LearnUnion, 5f));
         Assert.Equal(eTutorial.BattleScreen, tutorial.Scenario.EpisodeTitle);
         Assert.True(babies.TrueForAll(b => !b.Coll2D.enabled));
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -136,8 +138,8 @@ public class TutorialTests : TestBase
         bool closed = false;
         UserProperty.EventReward190122(() => closed = true, 0, false);
         Assert.True(closed);
-        Application.internetReachability = NetworkReachability.NotReachable;
         App app = bootAt(eTutorial.ReturnToLobby);
+        Application.internetReachability = NetworkReachability.NotReachable;
         UITutorial tutorial = app.Lobby.Tutorial;
         Assert.False(app.Lobby.MainMenu.IsSelectedTabIndex(0));
 
@@ -159,6 +161,7 @@ public class TutorialTests : TestBase
         // Network down: no game services, but the reward video starts all the same.
         Assert.False(app.GameService.IsConnect);
         Assert.NotNull(GameObject.Find("ADService").GetComponent<ADServiceComponent>().RewardVideo);
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -193,5 +196,6 @@ public class TutorialTests : TestBase
         press(at + new Vector3(2f, 0f, 0f), true);
         Run(0.3f);
         Assert.Equal("Idle", gauge.SelfAnim.PlayedState);
+        Assert.Empty(Engine.Errors);
     }
 }
