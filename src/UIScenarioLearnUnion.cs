@@ -60,8 +60,8 @@ public class UIScenarioLearnUnion : UIScenarioLearn
     }
 
     /// <summary>
-    /// Draws a circle on the first creature and an arrow that slides toward the second; ends early
-    /// if they are closer than 1.5 units apart or a merge happens.
+    /// Draws a circle on the first creature and an arrow that slides toward the second; ends early,
+    /// after a frame, if they are closer than 1.5 units apart, or when a merge happens.
     /// </summary>
     IEnumerator AppearGuide()
     {
@@ -97,6 +97,8 @@ public class UIScenarioLearnUnion : UIScenarioLearn
         }
         else
         {
+            // Waits a frame, so the caller's loop does not spin within one frame.
+            yield return null;
             yield break;
         }
 

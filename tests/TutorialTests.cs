@@ -112,7 +112,11 @@ public class TutorialTests : TestBase
         near(new Vector3(0f, -5f, 0f), first.transform.position);
         near(new Vector3(6f, -5f, 0f), second.transform.position);
 
-        drag(first.transform.position, second.transform.position);
+        // Held next to baby 1 the guide gives way a frame at a time; dropped there, they unite.
+        press(first.transform.position, true);
+        for (int i = 0; i < 30; i++)
+            press(second.transform.position - Vector3.right, true);
+        press(second.transform.position - Vector3.right, false);
         Assert.Equal(2, babies.Count);
         Assert.True(first == null && second == null);
         Assert.Equal(new[] { 1000010, 1000020 }, babies.ConvertAll(b => b.ID));
