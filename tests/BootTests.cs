@@ -18,6 +18,19 @@ public class BootTests : TestBase
         Assert.Equal(new[] { "interLoading" }, AndroidDevice.ShownPlacements);
         Assert.Equal(5, app.Lobby.LaneSlots.Count);
         Assert.Equal(eTutorial.Intro, app.Lobby.Tutorial.Scenario.EpisodeTitle);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void BootAfterTheTutorialSignsInAndStartsTheRewardVideo()
+    {
+        UserProperty.Tutorial = UserProperty.FinishedTutorial;
+        App app = Scene.Build();
+
+        Assert.True(RunUntil(() => app.GameService.IsConnect));
+        Assert.Null(app.Lobby.Tutorial.Scenario);
+        Assert.NotNull(GameObject.Find("ADService").GetComponent<ADServiceComponent>().RewardVideo);
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
