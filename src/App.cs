@@ -6,7 +6,7 @@ using Allanex.Utility;
 using UnityEngine;
 
 /// <summary>
-/// 게임의 시작. 엔진이 부르는 첫 클래스로, 서비스를 만들고 부팅 순서를 진행한다.
+/// The game's start: the first class the engine calls. It creates the services and runs the boot.
 /// </summary>
 public class App : MonoBehaviour
 {

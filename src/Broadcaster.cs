@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// 이벤트를 듣는 쪽. 말하는 쪽(MIC)만 Say 할 수 있다.
+/// The listening side of an event; only its MIC can Say.
 /// </summary>
 public class Broadcaster
 {

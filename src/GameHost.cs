@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 씬이 묶어 주는 오브젝트들.
+/// Scene objects that the systems reach.
 /// </summary>
 public class GameBind
 {
@@ -11,7 +11,7 @@ public class GameBind
 }
 
 /// <summary>
-/// 게임 시스템 모음. App 이 시작할 때 한 번 만든다.
+/// The game systems, created once when App starts.
 /// </summary>
 public static class GameHost
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 로비 카메라(정사영)와 화면 크기에서 나오는 로비 치수. 읽을 때마다 지금 값으로 계산한다.
+/// Lobby sizes from the orthographic lobby camera and the screen, worked out on each read.
 /// </summary>
 public class GameScreen
 {
@@ -14,19 +14,19 @@ public class GameScreen
 
 	#region Lobby
 
-	/// <summary>화면 가로 (픽셀).</summary>
+	/// <summary>Screen width in pixels.</summary>
 	public float LobbyScreenSize
 	{
 		get { return Screen.width; }
 	}
 
-	/// <summary>카메라가 보는 월드 가로: 세로(2 * orthographicSize) * 화면 가로/세로.</summary>
+	/// <summary>World width the camera sees: its height (2 * orthographicSize) times screen width / height.</summary>
 	public float LobbyWorldWidth
 	{
 		get { return 2f * m_kLobbyCamera.orthographicSize * Screen.width / Screen.height; }
 	}
 
-	/// <summary>카메라가 보는 월드 윗변의 Y.</summary>
+	/// <summary>World Y of the top edge the camera sees.</summary>
 	public float LobbyOffsetTop
 	{
 		get { return m_kLobbyCamera.transform.position.y + m_kLobbyCamera.orthographicSize; }

@@ -1,7 +1,7 @@
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// 로비의 랭킹보드 / 업적 버튼. 요청이 끝날 때까지 다시 누르는 것은 무시한다.
+/// The lobby's leaderboard and achievement buttons; a press while a request runs is ignored.
 /// </summary>
 public class LobbyGameService
 {
@@ -13,7 +13,7 @@ public class LobbyGameService
     }
 
     /// <summary>
-    /// GameService 가 UI 요청을 마치면 부른다.
+    /// GameService calls this when its UI request is done.
     /// </summary>
     public void SetDismissNetworkRequest()
     {

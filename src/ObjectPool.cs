@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// 처음에 initialCount 개를 만들어 두고, 비면 growCount 개씩 더 만든다.
+/// Makes initialCount items up front and growCount more each time it runs empty.
 /// </summary>
 public class ObjectPool<T>
 {

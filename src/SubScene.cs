@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 씬 묶음의 바탕. UI 비율을 화면 종류에 맞춘다.
+/// Base of a scene holder; fits the UI ratio to the screen type.
 /// </summary>
 public class SubScene : MonoBehaviour
 {
@@ -11,7 +11,7 @@ public class SubScene : MonoBehaviour
 	#region Func
 
 	/// <summary>
-	/// 화면 종류에서 나온 PhoneInfo.ScreenMatchValue 를 캔버스의 가로/세로 맞춤에 넣는다.
+	/// Puts PhoneInfo.ScreenMatchValue, from the screen type, into the canvas's width/height match.
 	/// </summary>
 	public void SetUIRatio()
 	{

@@ -1,5 +1,5 @@
 /// <summary>
-/// 타임어택 구간. 200 스테이지마다 하나씩.
+/// Time-attack ranges, one per 200 stages.
 /// </summary>
 public enum eTimeAttackType
 {
@@ -18,7 +18,7 @@ public enum eTimeAttackType
 public static class TimeAttackData
 {
     /// <summary>
-    /// 구간의 랭킹보드 아이디.
+    /// The range's leaderboard id.
     /// </summary>
     public static string GetLeaderboardID(eTimeAttackType type)
     {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 로비의 레인 슬롯 하나 (0..4).
+/// One lane slot of the lobby (0..4).
 /// </summary>
 public class UIBeastLaneSlot : MonoBehaviour
 {

@@ -1,11 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// 잠긴 메뉴 버튼.
+/// A locked menu button.
 /// </summary>
 public class UILockButton : MonoBehaviour
 {
-	/// <summary>버튼을 켠다 (SubScene_Lobby.ActiveLockButton).</summary>
+	/// <summary>Turns the button on (SubScene_Lobby.ActiveLockButton).</summary>
 	public void Initialize()
 	{
 		gameObject.SetActive( true );

@@ -1,5 +1,5 @@
 /// <summary>
-/// 야수의 역할.
+/// A beast's role.
 /// </summary>
 public enum eBeastRole
 {

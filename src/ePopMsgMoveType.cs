@@ -1,5 +1,5 @@
 /// <summary>
-/// 팝업 메시지가 뜬 뒤 움직이는 방향.
+/// Where a pop-up message moves after it shows.
 /// </summary>
 public enum ePopMsgMoveType
 {

@@ -1,7 +1,7 @@
 namespace Allanex.Service
 {
     /// <summary>
-    /// 인앱상품. IAPProduct maps each store product id to one of these.
+    /// In-app products. IAPProduct maps each store product id to one of these.
     /// </summary>
     public enum eIAPProduct
     {

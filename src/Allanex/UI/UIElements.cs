@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Allanex.UI
 {
     /// <summary>
-    /// UI 프리팹 모음 에셋.
+    /// Asset holding the UI prefabs.
     /// </summary>
     public class UIElements : ScriptableObject
     {

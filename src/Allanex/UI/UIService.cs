@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Allanex.UI
 {
     /// <summary>
-    /// 화면 전체를 막는 블로커와 스플래시 메시지. App.UI 로 쓴다.
+    /// The full-screen blocker and splash messages, used as App.UI.
     /// </summary>
     public class UIService
     {
@@ -21,7 +21,7 @@ namespace Allanex.UI
         }
 
         /// <summary>
-        /// true 면 블로커를 띄워 터치를 막고, false 면 내린다.
+        /// True shows the blocker over the screen to stop touches; false takes it down.
         /// </summary>
         public void CallBlocker(bool isBlock)
         {
@@ -41,7 +41,7 @@ namespace Allanex.UI
         }
 
         /// <summary>
-        /// 팝업 메시지를 띄우고, 연출이 끝나면 풀에 돌려준다.
+        /// Shows a pop-up message and returns it to the pool when its show ends.
         /// </summary>
         public void ShowSplash(string message)
         {
