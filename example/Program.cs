@@ -28,7 +28,8 @@ public static class Program
             if (app.Curtain.Percent.text != percent)
             {
                 percent = app.Curtain.Percent.text;
-                Console.WriteLine("curtain: " + percent);
+                if (!string.IsNullOrEmpty(percent))
+                    Console.WriteLine("curtain: " + percent);
             }
             for (; placements < AndroidDevice.ShownPlacements.Count; placements++)
                 Console.WriteLine("ad shown: " + AndroidDevice.ShownPlacements[placements]);
