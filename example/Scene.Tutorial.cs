@@ -112,7 +112,8 @@ public static partial class Scene
         return slider;
     }
 
-    static void SetSerialized(object target, string field, object value)
+    /// <summary>Fills a private serialized field, as the engine does when it loads the asset.</summary>
+    public static void SetSerialized(object target, string field, object value)
     {
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
     }

@@ -1,28 +1,21 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /// <summary>Element tables, editor events and cost tables.</summary>
 public class ElementTablesTests : TestBase
 {
-    /// <summary>Fills a private serialized field, as the engine does when it loads the asset.</summary>
-    static void serialize(ScriptableObject asset, string field, object value)
-    {
-        asset.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(asset, value);
-    }
-
     [Fact]
     public void BeastElementsGivesPrefabAndIconById()
     {
         GameObject seven = new GameObject("7"), two = new GameObject("2");
         var icon = new Sprite();
         var elements = ScriptableObject.CreateInstance<BeastElements>();
-        serialize(elements, "beasts", new[]
+        Scene.SetSerialized(elements, "beasts", new[]
             { new BeastElements.BeastSet { ID = 7, Prefab = seven }, new BeastElements.BeastSet { ID = 2, Prefab = two } });
-        serialize(elements, "beastIconList", new List<BeastElements.BeastIconSet> { new BeastElements.BeastIconSet { ID = 7, Icon = icon } });
+        Scene.SetSerialized(elements, "beastIconList", new List<BeastElements.BeastIconSet> { new BeastElements.BeastIconSet { ID = 7, Icon = icon } });
 
         elements.InitializeElement();
 
@@ -38,7 +31,7 @@ public class ElementTablesTests : TestBase
     {
         GameObject first = new GameObject("first"), other = new GameObject("other");
         var elements = ScriptableObject.CreateInstance<BossElements>();
-        serialize(elements, "bossSets", new[] {
+        Scene.SetSerialized(elements, "bossSets", new[] {
             new BossElements.BossSet { SubId = 9, MapPrefab = first }, new BossElements.BossSet { SubId = 4, MapPrefab = other },
             new BossElements.BossSet { SubId = 9, MapPrefab = new GameObject("second") } });
         var bossDic = new Dictionary<int, GameObject>();
