@@ -7,14 +7,6 @@ using RV = ADServiceComponent.eRewardVideoResult;
 /// </summary>
 public class AdsTests : TestBase
 {
-    /// <summary>The scene's App with its services (Awake), disabled so the boot (Start) stays out.</summary>
-    internal static App NewApp()
-    {
-        App app = Scene.Build();
-        app.enabled = false;
-        return app;
-    }
-
     [Theory]
     [InlineData(true, RV.PLAY_COMPLETE)]
     [InlineData(false, RV.FAIL_LOAD)]

@@ -9,7 +9,7 @@ public class BattleTests : TestBase
     public BattleTests()
     {
         // App's Awake makes GameHost; the boot (its Start) is not needed here.
-        Scene.Build().enabled = false;
+        NewApp();
     }
 
     static Beast Spawn(int id, ePawnState state = ePawnState.Battle_Idle, float x = 0f)

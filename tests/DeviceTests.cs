@@ -46,7 +46,7 @@ public class DeviceTests : TestBase
     [InlineData(null, SystemLanguage.Arabic, eLang.EN, "Sign-in")]
     public void Language_SavedWordsLanguage_ThenSystem_UnknownIsEnglish(string saved, SystemLanguage system, eLang expected, string word)
     {
-        App app = AdsTests.NewApp();
+        App app = NewApp();
         Assert.Equal(new[] { eLang.KR, eLang.EN, eLang.JP }, app.LanguageWord.Keys);
         if (saved != null)
             File.WriteAllText(PhoneInfo.GetSavePath("Language"), saved);
@@ -65,7 +65,7 @@ public class DeviceTests : TestBase
     [InlineData("kr", "", false)]
     public void EUCheck_NetworkCountryThenLocale_EmptyCounts_TrueSticks(string network, string locale, bool eu)
     {
-        AdsTests.NewApp();
+        NewApp();
         AndroidDevice.NetworkCountryIso = network;
         AndroidDevice.LocaleCountry = locale;
         Assert.Equal(eu, PhoneInfo.IsEUCountry());

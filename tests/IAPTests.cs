@@ -15,10 +15,7 @@ public class IAPTests : TestBase
     CheckDependedIAP newChecker()
     {
         if (app == null)
-        {
-            app = Scene.Build();
-            app.enabled = false;
-        }
+            app = NewApp();
         var checker = new GameObject("IAPChecker").AddComponent<CheckDependedIAP>();
         checker.OnFinishIAPCheckBroadcater.Listen(() => finishes++);
         return checker;

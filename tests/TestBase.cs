@@ -67,6 +67,14 @@ public abstract class TestBase : IDisposable
         return copy;
     }
 
+    /// <summary>The scene's App with its services (Awake), disabled so the boot (Start) stays out.</summary>
+    protected static App NewApp()
+    {
+        App app = Scene.Build();
+        app.enabled = false;
+        return app;
+    }
+
     /// <summary>Steps the engine until done is true; false when the time runs out first.</summary>
     protected static bool RunUntil(Func<bool> done, float seconds = 60f, float step = 1f / 30f)
     {
