@@ -36,9 +36,11 @@ public class CloudService
         // The initialise handler unsubscribes itself after the first result, so a failed init can
         // be retried by calling Initialize again.
         CloudServices.KeyValueStoreDidInitialiseEvent += onInitializeComplete;
-        // The sync handler is added on every Initialize that gets past the guards, so a retry
-        // after failure subscribes it again.
+        // The sync and change handlers are taken off first, so a retry after failure leaves each
+        // on its event once.
+        CloudServices.KeyValueStoreDidSynchroniseEvent -= onStoreDidSynchronise;
         CloudServices.KeyValueStoreDidSynchroniseEvent += onStoreDidSynchronise;
+        CloudServices.KeyValueStoreDidChangeExternallyEvent -= onKeyValueStoreChanged;
         CloudServices.KeyValueStoreDidChangeExternallyEvent += onKeyValueStoreChanged;
         NPBinding.CloudServices.Initialise();
     }

@@ -31,19 +31,26 @@ public class CloudTests : TestBase
     }
 
     [Fact]
-    public void FailedInitCanBeRetried()
+    public void FailedInitCanBeRetried_AndEachChangeAndSyncArrivesOnce()
     {
         var cloud = new CloudService();
         var inits = new List<bool>();
+        var syncs = new List<bool>();
+        var conflicts = new List<string>();
         NPBinding.CloudServices.FailInitialise = true;
 
-        cloud.Initialize(inits.Add);
+        cloud.Initialize(inits.Add, syncs.Add, (reason, value) => conflicts.Add(reason + ":" + value));
         Assert.False(cloud.IsInitialize);
         Assert.False(cloud.IsInitProcess);
 
         NPBinding.CloudServices.FailInitialise = false;
-        cloud.Initialize(inits.Add);
+        cloud.Initialize(inits.Add, syncs.Add, (reason, value) => conflicts.Add(reason + ":" + value));
         Assert.Equal(new[] { false, true }, inits);
         Assert.True(cloud.IsInitialize);
+
+        NPBinding.CloudServices.ChangeOnServer(KEY, "save-2");
+        cloud.SynchroniseManually();
+        Assert.Equal(new[] { "SERVER:save-2" }, conflicts);
+        Assert.Equal(new[] { true }, syncs);
     }
 }
