@@ -41,13 +41,14 @@ public class DeviceTests : TestBase
 
     [Theory]
     [InlineData("JP", SystemLanguage.Korean, eLang.JP, "ゲーム")]
-    [InlineData("DE", SystemLanguage.Korean, eLang.KR, "게임")]
-    [InlineData(null, SystemLanguage.German, eLang.DE, "Sign-in")]
+    [InlineData("FR", SystemLanguage.German, eLang.FR, "La connexion")]
+    [InlineData("Unknown", SystemLanguage.Korean, eLang.KR, "게임")]
+    [InlineData(null, SystemLanguage.German, eLang.DE, "Die Anmeldung")]
     [InlineData(null, SystemLanguage.Arabic, eLang.EN, "Sign-in")]
     public void Language_SavedWordsLanguage_ThenSystem_UnknownIsEnglish(string saved, SystemLanguage system, eLang expected, string word)
     {
         App app = NewApp();
-        Assert.Equal(new[] { eLang.KR, eLang.EN, eLang.JP }, app.LanguageWord.Keys);
+        Assert.Equal(System.Enum.GetValues<eLang>().Skip(1), app.LanguageWord.Keys);
         if (saved != null)
             File.WriteAllText(PhoneInfo.GetSavePath("Language"), saved);
         Application.systemLanguage = system;
