@@ -87,7 +87,7 @@ public class App : MonoBehaviour
         }
         Curtain.Process = 0.5f;
 
-        Lobby.Initialize(1f, PhoneInfo.ScreenMatchValue);
+        Lobby.Initialize(1f, UserProperty.IsOnTutorial ? PhoneInfo.ScreenMatchValue : 0f);
         Lobby.LateInitialize();
         Curtain.Process = 1f;
 
@@ -104,8 +104,11 @@ public class App : MonoBehaviour
         }
         else
         {
-            GameService.Initialize();
-            GameHost.Bind.GameServiceChecker.CheckGameService();
+            if (PhoneInfo.IsEnableNetwork)
+            {
+                GameService.Initialize();
+                GameHost.Bind.GameServiceChecker.CheckGameService();
+            }
             ADs.InitializeRewardVideo();
         }
     }

@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class BootTests : TestBase
@@ -29,8 +31,24 @@ public class BootTests : TestBase
 
         Assert.True(RunUntil(() => app.GameService.IsConnect));
         Assert.Null(app.Lobby.Tutorial.Scenario);
+        Assert.Equal(0f, app.Lobby.LobbyAreaRect.anchorMin.y);
         Assert.NotNull(GameObject.Find("ADService").GetComponent<ADServiceComponent>().RewardVideo);
         Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void BootAfterTheTutorialOffline_StartsTheRewardVideoWithoutSignIn()
+    {
+        UserProperty.Tutorial = UserProperty.FinishedTutorial;
+        Application.internetReachability = NetworkReachability.NotReachable;
+        App app = Scene.Build();
+
+        Assert.True(RunUntil(() => GameObject.Find("RetryConnectPopup") != null));
+        GameObject.Find("RetryConnectPopup").GetComponentsInChildren<Button>().First(b => b.name == "Ignore").onClick.Invoke();
+        Assert.True(RunUntil(() => GameObject.Find("ADService").GetComponent<ADServiceComponent>().RewardVideo != null));
+        Run(2f);
+        Assert.False(app.GameService.IsConnect);
+        Assert.Null(app.Lobby.Tutorial.Scenario);
     }
 
     [Fact]
