@@ -5,16 +5,17 @@ using Xunit;
 public class CloudTests : TestBase
 {
     const string KEY = "com.m215.cle.worldbeastwar";
+    readonly CloudService cloud = new CloudService();
+    readonly List<bool> inits = new List<bool>();
+    readonly List<bool> syncs = new List<bool>();
+    readonly List<string> conflicts = new List<string>();
+
+    void initialize() => cloud.Initialize(inits.Add, syncs.Add, (reason, value) => conflicts.Add(reason + ":" + value));
 
     [Fact]
     public void InitOnceSaveSyncAndServerChangeReachesConflict()
     {
-        var cloud = new CloudService();
-        var inits = new List<bool>();
-        var syncs = new List<bool>();
-        var conflicts = new List<string>();
-
-        cloud.Initialize(inits.Add, syncs.Add, (reason, value) => conflicts.Add(reason + ":" + value));
+        initialize();
         cloud.Initialize(inits.Add);
         Assert.Equal(new[] { true }, inits);
         Assert.True(cloud.IsInitialize);
@@ -33,18 +34,14 @@ public class CloudTests : TestBase
     [Fact]
     public void FailedInitCanBeRetried_AndEachChangeAndSyncArrivesOnce()
     {
-        var cloud = new CloudService();
-        var inits = new List<bool>();
-        var syncs = new List<bool>();
-        var conflicts = new List<string>();
         NPBinding.CloudServices.FailInitialise = true;
 
-        cloud.Initialize(inits.Add, syncs.Add, (reason, value) => conflicts.Add(reason + ":" + value));
+        initialize();
         Assert.False(cloud.IsInitialize);
         Assert.False(cloud.IsInitProcess);
 
         NPBinding.CloudServices.FailInitialise = false;
-        cloud.Initialize(inits.Add, syncs.Add, (reason, value) => conflicts.Add(reason + ":" + value));
+        initialize();
         Assert.Equal(new[] { false, true }, inits);
         Assert.True(cloud.IsInitialize);
 
