@@ -27,28 +27,4 @@ public static partial class Scene
         fxElements.SupportFireShieldFX = shield.AddComponent<FXDeactiveSelf>();
         app.FXElements = fxElements;
     }
-
-    /// <summary>
-    /// A battle beast as its prefab holds it: a body sprite with the animator, the stamina gauge
-    /// with its fill, and the shadow. Not yet set up (InitializeWholeInfo does that).
-    /// </summary>
-    public static Beast BuildBattleBeast(int beastID)
-    {
-        GameObject beastObject = new GameObject("Beast_" + beastID);
-        GameObject body = Child(beastObject.transform, "Body");
-        body.AddComponent<SpriteRenderer>();
-        body.AddComponent<Animator>();
-
-        GameObject gauge = Child(beastObject.transform, "Gauge");
-        gauge.transform.localPosition = new Vector3(0f, 4f, 0f);
-        gauge.AddComponent<PawnGauge>().Fill = Child(gauge.transform, "Fill").AddComponent<SpriteRenderer>();
-
-        Child(beastObject.transform, "Shadow").AddComponent<ShadowMarker>();
-
-        if (beastID == MechaBeastID)
-        {
-            return beastObject.AddComponent<BeastMechaKaiju>();
-        }
-        return beastObject.AddComponent<Beast>();
-    }
 }

@@ -6,8 +6,8 @@ using UnityEngine.UI;
 
 public static partial class Scene
 {
-    /// <summary>The lobby beasts' ids, in union order.</summary>
-    public static readonly int[] LobbyBeastIDs = { 1000010, 1000020, 1000030 };
+    /// <summary>The beasts' ids, as the beast table holds them; the lobby unites them in this order.</summary>
+    public static readonly int[] BeastIDs = { 1000010, 1000020, 1000351, MechaBeastID };
 
     /// <summary>
     /// The tutorial's guide UI over the lobby canvas (touch pads off, guide marks hidden, the lock
@@ -71,30 +71,44 @@ public static partial class Scene
     }
 
     /// <summary>
-    /// The lobby beasts' asset: per id an inactive prefab (the spirit with a 2x2 box collider) and
-    /// a blank icon, filled into its serialized fields as the engine loads them.
+    /// The beasts' asset: per id a blank icon and an inactive prefab that serves the lobby and the
+    /// battle, filled into its serialized fields as the engine loads them. The prefab holds the
+    /// spirit with a 2x2 box collider, a body sprite with the animator, the stamina gauge with its
+    /// fill, the shadow, and the battle beast (the mecha's own kind for the mecha), not yet set up.
     /// </summary>
     static void BuildBeastElements(App app)
     {
         var elements = ScriptableObject.CreateInstance<BeastElements>();
         var beasts = new List<BeastElements.BeastSet>();
         var icons = new List<BeastElements.BeastIconSet>();
-        foreach (int id in LobbyBeastIDs)
+        foreach (int id in BeastIDs)
         {
-            var prefab = new GameObject("LobbyBeast_" + id);
+            var prefab = new GameObject("Beast_" + id);
             prefab.SetActive(false);
             var spirit = prefab.AddComponent<BeastSpirit>();
             var collider = prefab.AddComponent<BoxCollider2D>();
             collider.size = new Vector2(2f, 2f);
             spirit.Coll2D = collider;
             spirit.ID = id;
+
+            GameObject body = Child(prefab.transform, "Body");
+            body.AddComponent<SpriteRenderer>();
+            body.AddComponent<Animator>();
+            GameObject gauge = Child(prefab.transform, "Gauge");
+            gauge.transform.localPosition = new Vector3(0f, 4f, 0f);
+            gauge.AddComponent<PawnGauge>().Fill = Child(gauge.transform, "Fill").AddComponent<SpriteRenderer>();
+            Child(prefab.transform, "Shadow").AddComponent<ShadowMarker>();
+            if (id == MechaBeastID)
+                prefab.AddComponent<BeastMechaKaiju>();
+            else
+                prefab.AddComponent<Beast>();
+
             beasts.Add(new BeastElements.BeastSet { ID = id, Prefab = prefab });
             icons.Add(new BeastElements.BeastIconSet { ID = id, Icon = new Sprite() });
         }
         SetSerialized(elements, "beasts", beasts.ToArray());
         SetSerialized(elements, "beastIconList", icons);
         SetSerialized(elements, "lobbyMaterial", new Material());
-        elements.InitializeElement();
         app.BeastElements = elements;
     }
 

@@ -60,6 +60,7 @@ public class App : MonoBehaviour
         GameService = new GameService();
         GetNativeInfo = new NativeInfo();
 
+        BeastElements.InitializeElement();
         GameHost.Initialize(this);
     }
 

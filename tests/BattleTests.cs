@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Battle beasts built as their prefab holds them; animation events called as the animator would.</summary>
+/// <summary>Battle beasts made by the game's generator from the scene's prefabs; animation events called as the animator would.</summary>
 public class BattleTests : TestBase
 {
     public BattleTests()
@@ -14,10 +14,9 @@ public class BattleTests : TestBase
 
     static Beast Spawn(int id, ePawnState state = ePawnState.Battle_Idle, float x = 0f)
     {
-        Beast beast = Scene.BuildBattleBeast(id);
-        beast.transform.position = new Vector3(x, 0f, 0f);
-        var data = new BeastData { ID = id, Role = GameHost.GameDB.BeastDic[id].Role, Stamina = GameHost.GameDB.GetBeastMaxStamina(id) };
-        beast.InitializeWholeInfo(data, new BeastStatus(data), state);
+        Beast beast = GameHost.BattleBeastGenerator.Generate(id, 0);
+        beast.transform.position += Vector3.right * x;
+        beast.SetCurrentState(state);
         return beast;
     }
 
@@ -35,7 +34,11 @@ public class BattleTests : TestBase
     [Fact]
     public void SetUpSizesBodyAndGaugeAndShowsFullStaminaFaded()
     {
-        Beast tank = Spawn(1000020); // table scale 1.2
+        Beast tank = GameHost.BattleBeastGenerator.Generate(1000020, 3); // table scale 1.2
+        Assert.Same(GameHost.Bind.Battle.transform, tank.transform.parent);
+        Assert.True(tank.transform.position == GameHost.BattleLaneHandler[3]);
+        Assert.Equal(3, tank.PlayStat.CurStageLaneIndex);
+        Assert.Equal(ePawnState.Battle_Spawn, tank.CurrentState);
         Assert.True(tank.transform.localScale == Vector3.one * 1.2f);
         PawnGauge gauge = tank.MainGauge;
         Assert.Equal(0.8f / 1.2f, gauge.transform.localScale.x, 4);
@@ -50,19 +53,16 @@ public class BattleTests : TestBase
     [Fact]
     public void LanePlacementRaisesFlyerOverItsShadowAndRangeFollowsRoleAndLane()
     {
-        Beast flyer = Spawn(1000351);
+        Beast flyer = GameHost.BattleBeastGenerator.Generate(1000351, 2);
         Transform shadow = flyer.GetComponentInChildren<ShadowMarker>().transform;
-        flyer.SetPositionByLane(new Vector3(-10f, -3f, 0f));
         Assert.Equal(3f, flyer.transform.position.y, 4);
         Assert.Equal(-3f, shadow.position.y, 4);
-        Beast close = Spawn(1000010);
-        close.SetPositionByLane(new Vector3(-10f, -3f, 0f));
+        Beast close = GameHost.BattleBeastGenerator.Generate(1000010, 2);
         Assert.Equal(-3f, close.transform.position.y, 4);
 
         // Role range within 15%, plus 0.6 a lane; reach is measured from the position.
-        close.SetPlayStatusByLane(new LaneInfo { LaneNumber = 2 });
-        Assert.Equal(2, close.PlayStat.CurStageLaneIndex);
         Assert.InRange(close.PlayStat.AttackRange, 2.125f + 1.2f, 2.875f + 1.2f);
+        close.transform.position += new Vector3(-10f, 0f, 0f);
         Assert.Equal(-10f + close.PlayStat.AttackRange, close.AttackRangeWithPos, 4);
         flyer.SetPlayStatusByLane(new LaneInfo { LaneNumber = 0 });
         Assert.InRange(flyer.PlayStat.AttackRange, 13.6f, 18.4f);

@@ -30,11 +30,28 @@ public class BattleBeastScaler
 }
 
 /// <summary>
-/// Finds the beasts on the field.
+/// Creates the battle beasts and finds the beasts on the field.
 /// </summary>
 public class BattleBeastGenerator
 {
     public BeastFinder Finder { get; private set; } = new BeastFinder();
+
+    /// <summary>
+    /// A copy of the beast's battle prefab under the battle scene, set up from the beast table with
+    /// full stamina and spawning on the lane.
+    /// </summary>
+    public Beast Generate(int beastID, int lane)
+    {
+        GameObject beastObject = Object.Instantiate(App.Instance.BeastElements.GetBattlePrefab(beastID), GameHost.Bind.Battle.transform);
+        beastObject.SetActive(true);
+
+        Beast beast = beastObject.GetComponent<Beast>();
+        BeastData data = new BeastData { ID = beastID, Role = GameHost.GameDB.BeastDic[beastID].Role, Stamina = GameHost.GameDB.GetBeastMaxStamina(beastID) };
+        beast.InitializeWholeInfo(data, new BeastStatus(data), ePawnState.Battle_Spawn);
+        beast.SetPositionByLane(GameHost.BattleLaneHandler[lane]);
+        beast.SetPlayStatusByLane(new LaneInfo { LaneNumber = lane });
+        return beast;
+    }
 
     public class BeastFinder
     {
