@@ -66,6 +66,7 @@ public class LoadingCurtain : MonoBehaviour {
         // Only works on an Android player; the Java class is looked up by name at runtime.
         AndroidJavaClass jc = new AndroidJavaClass("com.crazy.craft.Ads");
         jc.CallStatic("showInterstitial", "interLoading");
+        jc.Dispose();
         HelpMessage.SetActive(true);
         // Waits until Process is set to 1 or more; if it never is, this loops forever.
         while (process < 1) {
@@ -75,7 +76,8 @@ public class LoadingCurtain : MonoBehaviour {
         Percent.text = "100%";
         HelpMessage.SetActive(false);
 
-        yield return new WaitForSeconds(0.5f);
+        // Unscaled, like the fades, so the curtain still lifts while timeScale is zero.
+        yield return new WaitForSecondsRealtime(0.5f);
         Indicator.SetActive(false);
         yield return null;
         Color c = TargetColor / 0.5f;

@@ -75,7 +75,9 @@ public class BootTests : TestBase
         Assert.False(curtain.gameObject.activeSelf);
         Assert.Equal("100%", curtain.Percent.text);
 
-        // The callback is cleared after it runs, so a second load does not call it again.
+        // The callback is cleared after it runs, so a second load does not call it again; a
+        // paused game (time scale zero) still sees the curtain lift.
+        Time.timeScale = 0f;
         runner.StartCoroutine(curtain.LoadScreenFadeIn());
         Run(1f);
         runner.StartCoroutine(curtain.Loading());
