@@ -609,10 +609,10 @@ public class Beast : Pawn
     protected void HitTarget(Vector2 contactPos, eAttackHand attackHandType)
     {
         // With no target no projectile is fired, but the attack cycle still moves on unless the
-        // beast is force-idled.
+        // beast is escaping or force-idled.
         if(TargetWreck == null)
         {
-            if(CurrentState != ePawnState.Battle_ForceIdle)
+            if(CurrentState != ePawnState.Battle_Escape && CurrentState != ePawnState.Battle_ForceIdle)
             {
                 SetCurrentState(ePawnState.Battle_AfterAttack);
             }
@@ -831,19 +831,19 @@ public class Beast : Pawn
     }
 
     /// <summary>
-    /// Each call schedules new timers; SetFaceBlink and SetFaceOpenMouth reschedule themselves
-    /// while AutoFaceMotion stays true.
+    /// Schedules a timer that is not already pending; SetFaceBlink and SetFaceOpenMouth reschedule
+    /// themselves while AutoFaceMotion stays true.
     /// </summary>
     public void SetEnableAutoFaceMotion(bool autoBlink = true, bool autoMouth = true)
     {
         AutoFaceMotion = true;
-        if(autoBlink)
+        if(autoBlink && !IsInvoking("SetFaceBlink"))
         {
             // Blinks every 0.5 to 3.5 seconds.
             float timeSpan = 0.5f + UnityEngine.Random.value * 3;
             this.Invoke("SetFaceBlink", timeSpan);
         }
-        if(autoMouth)
+        if(autoMouth && !IsInvoking("SetFaceOpenMouth"))
         {
             // Mouth opens every 5 to 15 seconds.
             float timeSpan = 5f + UnityEngine.Random.value * 10;

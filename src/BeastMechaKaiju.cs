@@ -43,7 +43,7 @@ public class BeastMechaKaiju : Beast
     {
         if(TargetWreck == null)
         {
-            if(CurrentState != ePawnState.Battle_ForceIdle)
+            if(CurrentState != ePawnState.Battle_Escape && CurrentState != ePawnState.Battle_ForceIdle)
             {
                 SetCurrentState(ePawnState.Battle_AfterAttack);
             }

@@ -113,6 +113,9 @@ public class BattleTests : TestBase
         beast.OnAttackA(Vector3.zero);
         Assert.Equal(ePawnState.Battle_AfterAttack, beast.CurrentState);
         Assert.Empty(Shots(beast.ProjectilePool));
+        beast.SetCurrentState(ePawnState.Battle_Escape);
+        beast.OnAttackB(Vector3.zero);
+        Assert.Equal(ePawnState.Battle_Escape, beast.CurrentState);
 
         Wreck wreck = Target(30f);
         beast.TargetWreck = wreck;
@@ -146,7 +149,10 @@ public class BattleTests : TestBase
     [Fact]
     public void MechaBreathSplitsPowerOverItsHitsAndStaysWithTheMecha()
     {
-        Beast mecha = Spawn(Scene.MechaBeastID); // power 60, breath of 3 hits, power skill x2
+        Beast mecha = Spawn(Scene.MechaBeastID, ePawnState.Battle_Escape); // power 60, breath of 3 hits, power skill x2
+        mecha.OnAttackB(Vector3.zero);
+        Assert.Equal(ePawnState.Battle_Escape, mecha.CurrentState);
+        mecha.SetCurrentState(ePawnState.Battle_Idle);
         mecha.TargetWreck = Target(20f);
         mecha.OnAttackB(new Vector3(2f, 1f, 0f));
         ProjectilePlayer breath = Assert.Single(Shots(GameHost.MechaKaijuBreathProjectilePool));
