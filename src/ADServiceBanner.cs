@@ -38,16 +38,20 @@ public class ADServiceBanner : ADServiceFormat
 
         if (result == LoadResult.FAIL)
         {
-            // One retry only, after a realtime wait; the final loop then waits for LOADED with no
-            // further timeout.
+            // One retry only, after a realtime wait; the final loop then waits for its answer with
+            // the same time limit.
             yield return new WaitForSecondsRealtime(RETRY_WAIT_TIME);
+            elapsedTime = 0.0f;
+            result = LoadResult.UNKNOWN;
             RequestBanner();
         }
 
-        while (result != LoadResult.LOADED)
+        while (result == LoadResult.UNKNOWN && elapsedTime <= LOAD_TIME_OUT)
         {
+            elapsedTime += Time.unscaledDeltaTime;
             yield return null;
         }
+        Initialized = result == LoadResult.LOADED;
     }
 
     void MakeBanner()

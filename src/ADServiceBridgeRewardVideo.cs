@@ -38,6 +38,7 @@ public class ADServiceBridgeRewardVideo
     {
         AndroidJavaClass javaClass = new AndroidJavaClass("com.crazy.craft.Ads");
         javaClass.CallStatic("showInterstitial", "interReward");
+        javaClass.Dispose();
 
         // The native call returns no events here, so open, reward and close are raised in order at
         // once; the close handler only acts after open has set isOpenAD.

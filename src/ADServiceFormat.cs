@@ -7,7 +7,7 @@ public class ADServiceFormat
     /// </summary>
     protected ADService ADs { get { return App.Instance.ADs; } }
 
-    public bool Initialized { get; private set; }
+    public bool Initialized { get; protected set; }
 
     /// <summary>
     /// UNKNOWN is zero, so a fresh instance counts as not yet loaded.

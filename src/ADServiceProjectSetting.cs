@@ -63,6 +63,7 @@ public class ADServiceProjectSetting
     {
         get
         {
+#if UNITY_ANDROID
             if (TEST_MODE == MODE.TEST_DUMMY)
             {
                 return TEST_ANDROID_APP_ID;
@@ -75,6 +76,20 @@ public class ADServiceProjectSetting
             {
                 return ANDROID_APP_ID;
             }
+#else
+            if (TEST_MODE == MODE.TEST_DUMMY)
+            {
+                return TEST_IOS_APP_ID;
+            }
+            else if (TEST_MODE == MODE.TEST_REAL)
+            {
+                return TEST_REAL_AD_IOS_APP_ID;
+            }
+            else
+            {
+                return IOS_APP_ID;
+            }
+#endif
         }
     }
 
@@ -150,6 +165,7 @@ public class ADServiceProjectSetting
     {
         get
         {
+#if UNITY_ANDROID
             if (TEST_MODE == MODE.TEST_DUMMY)
             {
                 return TEST_ANDROID_REWARDVIDEO_ID;
@@ -162,6 +178,20 @@ public class ADServiceProjectSetting
             {
                 return ANDROID_REWARDVIDEO_ID;
             }
+#else
+            if (TEST_MODE == MODE.TEST_DUMMY)
+            {
+                return TEST_IOS_REWARDVIDEO_ID;
+            }
+            else if (TEST_MODE == MODE.TEST_REAL)
+            {
+                return TEST_REAL_AD_IOS_REWARDVIDEO_ID;
+            }
+            else
+            {
+                return IOS_REWARDVIDEO_ID;
+            }
+#endif
         }
     }
 }

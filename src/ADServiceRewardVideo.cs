@@ -22,6 +22,7 @@ public class ADServiceRewardVideo : ADServiceFormat
     {
         rewardAD = new ADServiceBridgeRewardVideo();
         rewardAD.Initialize(this);
+        Initialized = true;
     }
 
     public void RequestRewardVideo()
@@ -60,7 +61,7 @@ public class ADServiceRewardVideo : ADServiceFormat
                 // seconds of realtime.
                 while (loadFailCount == 0 && rewardAD.IsLoaded() == false && elapsedTime < 10.0f)
                 {
-                    elapsedTime += Time.unscaledDeltaTime;
+                    elapsedTime += 0.5f;
                     yield return new WaitForSecondsRealtime(0.5f);
                 }
 
