@@ -551,9 +551,9 @@ public class Beast : Pawn
         BehaviorScore score = GameHost.BehaviorScore;
         eBehaviorState focus = (this.SelfData.Role != eBeastRole.Fly && this.SelfData.Role != eBeastRole.Long) ? eBehaviorState.Near : eBehaviorState.NearSky;
         ScorePeriod result = score.CameraMoveScorePeriods[focus];
-        float fool = 8f;
+        float cameraLeadX = 8f;
         // The camera target is placed 8 units ahead of the beast.
-        myPos.x += fool;
+        myPos.x += cameraLeadX;
         result.Position = myPos;
 
         OnBehaviorScoreMic.Say(result);

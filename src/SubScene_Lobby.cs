@@ -295,9 +295,9 @@ public class SubScene_Lobby : SubScene
 		}
 		// The fence is centred on world x = 0, not on the camera. For example, a width of 40 with
 		// the default margin gives x from -15 to 16.
-		float moveLeft = gameScreen.LobbyWorldWidth;
-		float left = -moveLeft * 0.5f;
-		float right = moveLeft * 0.5f;
+		float worldWidth = gameScreen.LobbyWorldWidth;
+		float left = -worldWidth * 0.5f;
+		float right = worldWidth * 0.5f;
 
 		// In this layout z holds the menu-top Y and w holds the floor Y, and IsInLobbyFence treats
 		// z as the lower bound. The order of the two Y values depends on the scene.

@@ -28,7 +28,7 @@ public class UIScenarioMainMenu : UIScenario
     {
         yield return new WaitForSecondsRealtime(0.5f);
         float anchorMin = 0f;
-        float yy = Bind.LobbyAreaRect.anchorMin.y;
+        float anchorMinY = Bind.LobbyAreaRect.anchorMin.y;
         float time = 0f;
         float a;
         App.Instance.Sound.Fx.Play(eSFXType.UI, "Tutorial_ShowMainMenu");
@@ -40,9 +40,9 @@ public class UIScenarioMainMenu : UIScenario
             time += Time.unscaledDeltaTime;
             a = Time.unscaledDeltaTime * (5f + time);
             a = Mathf.Min(a, 1f);
-            yy = Mathf.Lerp(yy, anchorMin, a);
+            anchorMinY = Mathf.Lerp(anchorMinY, anchorMin, a);
 
-            Bind.LobbyAreaRect.anchorMin = new Vector2(Bind.LobbyAreaRect.anchorMin.x, yy);
+            Bind.LobbyAreaRect.anchorMin = new Vector2(Bind.LobbyAreaRect.anchorMin.x, anchorMinY);
             SetCreatorPos();
             yield return null;
         }

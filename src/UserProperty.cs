@@ -153,9 +153,9 @@ public static class PhoneInfo {
     /// 0.01 so a ratio at the edge falls into the narrower bucket.
     /// </summary>
     public static void InitializeScreenInfo() {
-        float MAX_Uitls_Ratio = 9.0f / 18.0f;
-        float MIN_Lounge_Ratio = 9.0f / 16.0f;
-        float MIN_Lobby_Ratio = 10.0f / 16.0f;
+        float Wide18_9_Ratio = 9.0f / 18.0f;
+        float Wide16_9_Ratio = 9.0f / 16.0f;
+        float Wide16_10_Ratio = 10.0f / 16.0f;
 
         float Now_width = Screen.width;
         float Now_height = Screen.height;
@@ -168,15 +168,15 @@ public static class PhoneInfo {
 
 
         // Above about 0.635, e.g. 3:4 tablets at 0.75.
-        if(ScreenRatio > MIN_Lobby_Ratio + 0.01f) {
+        if(ScreenRatio > Wide16_10_Ratio + 0.01f) {
             ScreenMatchValue = 0.86f;
             ScreenType = eScreenType.Wide3_4;
         }
-        else if(ScreenRatio > MIN_Lounge_Ratio + 0.01f) {
+        else if(ScreenRatio > Wide16_9_Ratio + 0.01f) {
             ScreenMatchValue = 0.6f;
             ScreenType = eScreenType.Wide16_10;
         }
-        else if(ScreenRatio > MAX_Uitls_Ratio + 0.01f) {
+        else if(ScreenRatio > Wide18_9_Ratio + 0.01f) {
             ScreenMatchValue = 0.4f;
             ScreenType = eScreenType.Wide16_9;
         }

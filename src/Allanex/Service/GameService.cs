@@ -201,7 +201,7 @@ namespace Allanex.Service
 
             LongEnc maxClearStage = UserProperty.MaxClearStage;
 
-            int arrv = 0;
+            int remainder = 0;
 
             // Each range uses its own step: to 10 by 10, to 50 by 50, 100 to 600 by 100, 800 to
             // 1200 by 200, else by 500. Stage 1500 gives 1500 % 500 = 0; Unlock still checks the
@@ -212,26 +212,26 @@ namespace Allanex.Service
             }
             else if (maxClearStage.Value < 11)
             {
-                arrv = (int)(maxClearStage.Value % 10);
+                remainder = (int)(maxClearStage.Value % 10);
             }
             else if(maxClearStage.Value < 51)
             {
-                arrv = (int)(maxClearStage.Value % 50);
+                remainder = (int)(maxClearStage.Value % 50);
             }
             else if(100 <= maxClearStage.Value && maxClearStage.Value < 601)
             {
-                arrv = (int)(maxClearStage.Value % 100);
+                remainder = (int)(maxClearStage.Value % 100);
             }
             else if(800 <= maxClearStage.Value && maxClearStage.Value < 1201)
             {
-                arrv = (int)(maxClearStage.Value % 200);
+                remainder = (int)(maxClearStage.Value % 200);
             }
             else
             {
-                arrv = (int)(maxClearStage.Value % 500);
+                remainder = (int)(maxClearStage.Value % 500);
             }
 
-            if(arrv == 0)
+            if(remainder == 0)
             {
                 achievement.Unlock(maxClearStage.Value);
             }
