@@ -82,10 +82,8 @@ public class Beast : Pawn
     /// </summary>
     public float AttackRangeWithPos {
         get {
-            float attackRanged;
             Vector3 myPos = transform.position;
-            attackRanged = myPos.x * this.FaceDir.x + this.PlayStat.AttackRange;
-            return attackRanged;
+            return myPos.x * this.FaceDir.x + this.PlayStat.AttackRange;
         }
     }
 
@@ -95,7 +93,7 @@ public class Beast : Pawn
     /// </summary>
     public Vector2 RandomHitPos {
         get {
-            Vector2 res = (Vector2)transform.position;
+            Vector2 res = transform.position;
             res.x += UnityEngine.Random.Range(-2f, 2f);
             res.y += UnityEngine.Random.Range(0f, 5f);
             return res;
@@ -248,12 +246,11 @@ public class Beast : Pawn
     {
         FXElements fxElements = App.Instance.FXElements;
         FXDeactiveSelf fxDeactiveSelf = fxElements.SupportFireShieldFX;
-        Transform invincibilityTransform = null;
 
         // Each beast gets its own copy of the shield effect, parented to it and hidden until
         // Invincibility(true).
         m_kInvincibilityFXObject = GameObject.Instantiate(fxDeactiveSelf.gameObject);
-        invincibilityTransform = m_kInvincibilityFXObject.transform;
+        Transform invincibilityTransform = m_kInvincibilityFXObject.transform;
 
         invincibilityTransform.SetParent(this.transform);
         invincibilityTransform.localPosition = Vector3.zero;
@@ -488,11 +485,9 @@ public class Beast : Pawn
         // Every live beast, including this one, receives this beast's speed-up values.
         List<Beast> aliveBeasts = GameHost.BattleBeastGenerator.Finder.FindAliveBeasts();
         int max = aliveBeasts.Count;
-        Beast eachBeast = null;
         for (int i = 0; i < max; ++i)
         {
-            eachBeast = aliveBeasts[i];
-            eachBeast.AttackSpeedUp(m_kAttackSpeedUpEntity);
+            aliveBeasts[i].AttackSpeedUp(m_kAttackSpeedUpEntity);
         }
     }
 

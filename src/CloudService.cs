@@ -112,10 +112,7 @@ public class CloudService
     /// <returns></returns>
     public string ReadDataFromCloudServices()
     {
-        string text;
-        text = NPBinding.CloudServices.GetString(WBW_DATA_KEY);
-
-        return text;
+        return NPBinding.CloudServices.GetString(WBW_DATA_KEY);
     }
 
     /// <summary>

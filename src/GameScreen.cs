@@ -14,12 +14,6 @@ public class GameScreen
 
 	#region Lobby
 
-	/// <summary>Screen width in pixels.</summary>
-	public float LobbyScreenSize
-	{
-		get { return Screen.width; }
-	}
-
 	/// <summary>World width the camera sees: its height (2 * orthographicSize) times screen width / height.</summary>
 	public float LobbyWorldWidth
 	{

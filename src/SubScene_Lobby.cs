@@ -279,7 +279,6 @@ public class SubScene_Lobby : SubScene
 	{
 		var gameScreen = GameHost.GameScreen;
 		var camPos = App.Instance.LobbyCamera.transform.position;
-		var screenWidth = gameScreen.LobbyScreenSize;
 
 
 		float lobbyFloorY = Floor.transform.position.y;

@@ -43,7 +43,7 @@ public class UITutorial : MonoBehaviour
 
     public void Initialize()
     {
-        var book = new Dictionary<eTutorial, UIScenario>()
+        ScenarioBook = new Dictionary<eTutorial, UIScenario>()
         {
             { eTutorial.Intro, new UIScenarioIntro()},
             { eTutorial.LearnCreate, new UIScenarioLearnCreate()},
@@ -54,7 +54,6 @@ public class UITutorial : MonoBehaviour
             { eTutorial.LearnBeastLevelUp, new UIScenarioLearnBeastLevelUp()},
             { eTutorial.ReturnToLobby, new UIScenarioReturnToLobby()},
         };
-        ScenarioBook = book;
         // Throws if the saved value has no entry in ScenarioBook, for example LastEpisode or the
         // finished value 2000.
         eTutorial myScenario = (eTutorial)UserProperty.Tutorial;

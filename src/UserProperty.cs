@@ -359,9 +359,9 @@ public static class PhoneInfo {
 			// DPI is the mean of horizontal and vertical dpi.
 			screenInfoDic.Add(ScreenInfoT.DPI, (metrics.Get<float>("xdpi") + metrics.Get<float>("ydpi")) / 2);
 			screenInfoDic.Add(ScreenInfoT.Density, metrics.Get<float>("density"));
-			screenInfoDic.Add(ScreenInfoT.DensityDPI, (float)metrics.Get<int>("densityDpi"));
-			screenInfoDic.Add(ScreenInfoT.Height, (float)metrics.Get<int>("heightPixels"));
-			screenInfoDic.Add(ScreenInfoT.Width, (float)metrics.Get<int>("widthPixels"));
+			screenInfoDic.Add(ScreenInfoT.DensityDPI, metrics.Get<int>("densityDpi"));
+			screenInfoDic.Add(ScreenInfoT.Height, metrics.Get<int>("heightPixels"));
+			screenInfoDic.Add(ScreenInfoT.Width, metrics.Get<int>("widthPixels"));
 			screenInfoDic.Add(ScreenInfoT.ScaledDensity, metrics.Get<float>("scaledDensity"));
 		}
 

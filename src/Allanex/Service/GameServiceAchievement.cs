@@ -39,9 +39,8 @@ namespace Allanex.Service
             }
 
             string achievementID = achievementIds[(int)maxClearStage];
-            double percent = PROGRESS_PERCENTAGE;
 
-            NPBinding.GameServices.ReportProgressWithID(achievementID, percent, (bool _status, string _error) => {
+            NPBinding.GameServices.ReportProgressWithID(achievementID, PROGRESS_PERCENTAGE, (bool _status, string _error) => {
             });
         }
 
