@@ -48,9 +48,9 @@ public class LoadingCurtain : MonoBehaviour {
         inProgress = false;
         Background.color = new Color(0f, 0f, 0f, 0f);
         gameObject.SetActive(true);
-        // Dividing by 0.5 makes the fade span about half a second of unscaled time, so it still
-        // runs while timeScale is zero.
-        Color c = TargetColor / 0.5f;
+        // Dividing by fadeTime makes the fade span about fadeTime seconds of unscaled time, so it
+        // still runs while timeScale is zero.
+        Color c = TargetColor / fadeTime;
         while (Background.color.a < TargetColor.a) {
             Background.color += c * Time.unscaledDeltaTime;
             yield return null;
@@ -80,7 +80,7 @@ public class LoadingCurtain : MonoBehaviour {
         yield return new WaitForSecondsRealtime(0.5f);
         Indicator.SetActive(false);
         yield return null;
-        Color c = TargetColor / 0.5f;
+        Color c = TargetColor / fadeTime;
         // Fades out to near zero rather than exactly zero, since the steps rarely land on 0.
         while (Background.color.a > 0.01f) {
             Background.color -= c * Time.unscaledDeltaTime;

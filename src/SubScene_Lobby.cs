@@ -210,7 +210,7 @@ public class SubScene_Lobby : SubScene
 		LaneSlots.Add( 0, LaneSlotSample );
 		LaneSlotSample.Initiailize( 0 );
 
-		for( var lane = 1; lane < 5; lane++ )
+		for( var lane = 1; lane < BattleLaneHandler.LANE_COUNT; lane++ )
 		{
 			var copy = GameObjectCreator.MakeBro( LaneSlotSample.gameObject, 1f );
 			var aSlot = copy.GetComponent<UIBeastLaneSlot>();

@@ -87,8 +87,8 @@ public class UITutorial : MonoBehaviour
         else
         {
             App.Instance.Analytics.SendAccountLevelEvent(1);
-            // Stores 2000 as the finished value so no scenario matches it on the next launch.
-            UserProperty.Tutorial = 2000;
+            // Stores the finished value so no scenario matches it on the next launch.
+            UserProperty.Tutorial = UserProperty.FinishedTutorial;
             App.Instance.RequestWaitBackkey = 0;
             DestroyTutorial();
         }
