@@ -3,7 +3,7 @@ using Xunit;
 using RV = ADServiceComponent.eRewardVideoResult;
 
 /// <summary>
-/// Rewarded video and banner ads (issue 7).
+/// Rewarded video and banner ads.
 /// </summary>
 public class AdsTests : TestBase
 {

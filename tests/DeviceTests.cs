@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Device and settings (issue 13): PhoneInfo, OptionData, BuildInfo on the emulated device.
+/// Device and settings: PhoneInfo, OptionData, BuildInfo on the emulated device.
 /// </summary>
 public class DeviceTests : TestBase
 {

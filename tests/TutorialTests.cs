@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The tutorial (issue 6): the chain of steps, LearnUnion, ReturnToLobby's rewards, the lock gauge.
+/// The tutorial: the chain of steps, LearnUnion, ReturnToLobby's rewards, the lock gauge.
 /// </summary>
 public class TutorialTests : TestBase
 {
